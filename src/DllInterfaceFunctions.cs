@@ -161,7 +161,7 @@ namespace Event_File_Reader_7_2
                 {
                     // Runs on the thread pool. The returned ErrorCodeClass replaces error, so the
                     // final status comes from extraction.
-                    var t = Task.Run(() => eventRecordSet.ExtractEvents(((NewFileCollection)fc).FilesToRead, ProgramRunType.Dll, error: error, token: Token, progress: progress));
+                    var t = Task.Run(() => eventRecordSet.ExtractEvents(((NewFileCollection)fc).FilesToRead, ProgramRunType.Dll, errorCodeClass: error, token: Token, progress: progress));
                     await t;
                     error = t.Result;
                 }

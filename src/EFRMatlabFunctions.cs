@@ -138,7 +138,7 @@ namespace Event_File_Reader_7_2
                 });
 
                 // run method asynchronously, and await the result.
-                await Task.Run(() => eventRecordSet.ExtractEvents(((NewFileCollection)fc).FilesToRead, ProgramRunType.Dll, error: error, token: Token, progress: progress));
+                await Task.Run(() => eventRecordSet.ExtractEvents(((NewFileCollection)fc).FilesToRead, ProgramRunType.Dll, errorCodeClass: error, token: Token, progress: progress));
             }
             return (int)ErrorStatus.Ok;
         }
@@ -195,7 +195,7 @@ namespace Event_File_Reader_7_2
                 });
 
                 // run method asynchronously, and await the result.
-                await Task.Run(() => eventRecordSet.ExtractEvents(((NewFileCollection)fc).FilesToRead, ProgramRunType.Dll, error: error, token: Token, progress: progress));
+                await Task.Run(() => eventRecordSet.ExtractEvents(((NewFileCollection)fc).FilesToRead, ProgramRunType.Dll, errorCodeClass: error, token: Token, progress: progress));
                 eventRecordSet.SortEventsByTime(fc);
             }
             Source?.Dispose();

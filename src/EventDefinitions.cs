@@ -54,7 +54,8 @@ namespace Event_File_Reader_7_2
         ReferenceToUnloadedFile = 6,
         InvalidRecordRequest = 7,
         InvalidDelimiter = 8,
-        IncorrectBufferSize = 9
+        IncorrectBufferSize = 9,
+        InvalidDf1File = 10
     }
 
     /// <summary>
@@ -361,7 +362,7 @@ namespace Event_File_Reader_7_2
     /// <summary>
     /// Describes information written to the starting parameters of a new file.
     /// </summary>
-    internal enum FileStartParams
+    internal enum FileEventTimeFlags
     {
         /// <summary>
         /// Default value for unset enum
@@ -370,11 +371,11 @@ namespace Event_File_Reader_7_2
         /// <summary>
         /// Logger's file index. This reflects which file we're currently looking at on the logger drive.
         /// </summary>
-        FileIndex,
+        NewFileNumber,
         /// <summary>
         /// The number of acquisition channels being simultaneously recorded.
         /// </summary>
-        NumberOfChannels,
+        NewFileNumberOfChannels,
         /// <summary>
         /// The period of the ADC (currently 2)
         /// </summary>
@@ -382,47 +383,47 @@ namespace Event_File_Reader_7_2
         /// <summary>
         /// The ADC reference voltage set in the zone parameters (5820)
         /// </summary>
-        AdcResolution,
+        ADCResolution,
         /// <summary>
         /// The high-pass filter knee, in units of kHz multiplied by 100 to avoid the use of floating point (ex. 30 hz is 0.3kHz or value of 30)
         /// </summary>
-        HighPassFilter,
+        NewFileHighPassFilter,
         /// <summary>
         /// The low-pass filter knee, in units of kHz multiplied by 100 to avoid the use of floating point (ex. 30 hz is 0.3kHz or value of 30)
         /// </summary>
-        LowPassFilter,
+        NewFileLowPassFilter,
         /// <summary>
         /// Indicates whether the neural data is in the form of signed or unsigned (TRUE - Signed)
         /// </summary>
-        NeuralDataSigned,
+        NewFileNeuralDataSigned,
         /// <summary>
         /// The number of bits of resolution in the neural data
         /// </summary>
-        NumberOfNeuralBits,
+        NewFileNumberOfNeuralBits,
         /// <summary>
         /// The audio sampling rate of the recording session
         /// </summary>
-        AudioSamplingRate,
+        NewFileAudioSamplingRate,
         /// <summary>
         /// Audio gain set for the recording session on CODEC
         /// </summary>
-        AudioGain,
+        NewFileAudioGain,
         /// <summary>
         /// Indicates whether the audio data is in the form of signed or unsigned (TRUE - Signed)
         /// </summary>
-        AudioDataSigned,
+        NewFileAudioDataSigned,
         /// <summary>
         /// The number of bits of resolution in the audio data
         /// </summary>
-        NumberOfAudioBits,
+        NewFileNumberOfAudioBits,
         /// <summary>
         /// The range that the accelerometer is set to
         /// </summary>
-        AccelerometerRange,
+        AccelSaturation,
         /// <summary>
         /// The range that the gyroscope is set to.
         /// </summary>
-        GyroscopeRange
+        GyroSaturation
 
     }
 

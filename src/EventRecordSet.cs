@@ -71,7 +71,7 @@ namespace Event_File_Reader_7_2 {
 		/// <param name="fileList">list of file names to be parsed</param>
 		/// <param name="programRunType">Indicates whether the program will run as a standalone program or as an EXO subroutine</param>
 		/// <param name="errorCodeClass">save a record of any errors</param>
-		internal ErrorCodeClass ExtractEvents(List<string> fileList, ProgramRunType programRunType, ErrorCodeClass errorCodeClass, CancellationToken token, IProgress<int> progress = null, ProgressForm progressForm = null)
+		internal ErrorCodeClass ExtractEvents(List<string> fileList, ProgramRunType programRunType, ErrorCodeClass errorCodeClass, CancellationToken token = default, IProgress<int> progress = null, ProgressForm progressForm = null)
 		{
 			// Null or empty input returns the caller's error object unchanged, so no ErrorStatus
 			// is set for it.

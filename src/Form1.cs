@@ -315,8 +315,8 @@ namespace Event_File_Reader_7_2
                         this.fileCollection = new OldFileCollection();
                         // SetUpFileCollection reports problems through the returned status.
                         // CheckErrorStatus shows the message and returns true for any status other
-                        // than NoErrors.
-                        this.ErrorCodeClass.ErrorStatus = this.fileCollection.SetUpFileCollection(this.FileList.ToArray(), ProgramRunType.GUI);
+                        // than Ok.
+                        this.ErrorCodeClass.ErrorStatus = (ErrorStatus)this.fileCollection.SetUpFileCollection(this.FileList.ToArray(), ProgramRunType.GUI);
                         if (this.CheckErrorStatus())
                         {
                             this.Cursor = Cursors.Default;
@@ -328,7 +328,7 @@ namespace Event_File_Reader_7_2
                         break;
                     case FileType.NewFileFormat:
                         this.fileCollection = new NewFileCollection();
-                        this.ErrorCodeClass.ErrorStatus = this.fileCollection.SetUpFileCollection(this.FileList.ToArray(), ProgramRunType.GUI);
+                        this.ErrorCodeClass.ErrorStatus = (ErrorStatus)this.fileCollection.SetUpFileCollection(this.FileList.ToArray(), ProgramRunType.GUI);
                         if (this.CheckErrorStatus())
                         {
                             this.Cursor = Cursors.Default;
@@ -602,7 +602,7 @@ namespace Event_File_Reader_7_2
         /// </summary>
         private bool CheckErrorStatus()
         {
-            if (this.ErrorCodeClass.ErrorStatus != ErrorStatus.NoErrors)
+            if (this.ErrorCodeClass.ErrorStatus != ErrorStatus.Ok)
             {
                 //If error found, notify user through pop-up and exit process
                 MessageBox.Show(Event_File_Reader_7_2.ErrorCodeClass.GetErrorMessage(this.ErrorCodeClass.ErrorStatus), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -109,11 +109,11 @@ namespace Event_File_Reader_7_2
 
             if (fileCollection is OldFileCollection)
             {
-                eventRecords.ExtractEvents(oldCollectionEventFiles: fileCollection.EventLogFiles.ToList(), programRunType: ProgramRunType.CommandLine, errorCodeClass: errorCodeClass);
+                eventRecords.ExtractEvents(fileCollection.EventLogFiles.ToList(), programRunType: ProgramRunType.CommandLine, errorCodeClass: errorCodeClass);
             }
             else if (fileCollection is NewFileCollection)
             {
-                eventRecords.ExtractEvents(fileCollection: ((NewFileCollection)fileCollection).FilesToRead, programRunType: ProgramRunType.CommandLine, errorCodeClass: errorCodeClass);
+                eventRecords.ExtractEvents(((NewFileCollection)fileCollection).FilesToRead, programRunType: ProgramRunType.CommandLine, errorCodeClass: errorCodeClass);
                 // Only new-format events are sorted by time. Old-format events keep extraction
                 // order.
                 eventRecords.SortEventsByTime(fileCollection);
