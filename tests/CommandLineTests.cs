@@ -1,0 +1,119 @@
+using System.IO;
+using System.Linq;
+using Xunit;
+using static Event_File_Reader_7_2.Tests.LogFiles;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Event_File_Reader_7_2.Tests
+{
+    /// <summary>
+    /// Job 9 and the time order of job 3: the built exe run under mono with its arguments, as a
+    /// user runs it.
+    /// </summary>
+    public class CommandLineTests
+    {
+        private readonly string programDir = CopyProgram();
+        private readonly string workDir = NewFolder();
+
+        private void WriteSettings() => new EventDisplaySettings().CreateDefaultSettingsFile(Path.Combine(programDir, "Settings.ini"));
+
+        private string[] Export(params string[] args)
+        {
+            var (code, output) = Run(programDir, workDir, "", args);
+            Assert.True(code == 0, output);
+            return File.ReadAllLines(Path.Combine(workDir, args.Last(a => a.EndsWith(".CSV"))));
+        }
+
+        internal static void WriteOldSample(string path) => WriteOldLog(path,
+            (Ms(10, 0, 0, 0), 1, LogRecordFormats.NewFileRecord, null),
+            (Ms(10, 0, 1, 0), 0, LogRecordFormats.TextRecord, "Hello world"),
+            (Ms(10, 0, 1, 0), 0, LogRecordFormats.ContinuationRecord, "and more"),
+            (Ms(10, 0, 2, 0), 0x0100, LogRecordFormats.PulseIRecord, null),
+            (Ms(10, 0, 3, 0), 0, LogRecordFormats.WarningRecord, null),
+            (Ms(10, 0, 4, 0), 0, LogRecordFormats.ShutdownRecord, null));
+
+        [Fact]
+        public void OldLogIsExportedWithHeaderRowsAndDetails()
+        {
+            WriteSettings();
+            WriteOldSample(Path.Combine(workDir, "TEST.NLE"));
+
+            string[] lines = Export("TEST.NLE", "out.CSV");
+
+            Assert.StartsWith("General information (when this file was initialized): Firmware Version = 1.20; Sampling Period = 32us; ADC Resolution = 0.195uV;", lines[0]);
+            Assert.Equal("Event number, Time stamp, Time (ms from midnight), Time source, Event type, details", lines[1]);
+            Assert.Equal(new[]
+            {
+                "0,10:00:00:000,36000000,Logger,File started,File index: 001",
+                "1,10:00:01:000,36001000,Logger,Free text,Hello world     and more",
+                "2,10:00:02:000,36002000,Transceiver,Digital in,Digital in rising edge on pin number 1",
+                "3,10:00:03:000,36003000,Logger,Information,Data buffer is nearly full",
+                "4,10:00:04:000,36004000,Logger,Automatic shutdown,Logger was automatically shut down."
+            }, lines.Skip(2).Select(l => l.TrimEnd()));
+        }
+
+        [Fact]
+        public void NewFileSetIsExportedWithTabsAndContinuedRows()
+        {
+            WriteSettings();
+            string text = string.Concat(Enumerable.Range(0, 16).Select(i => $"value{i:00};"));
+            WriteNewLog(Path.Combine(workDir, "NEUR0001.DF1"), (Ms(10, 0, 0, 0), LogRecordFormats.TextRecord, Text(text)));
+            WriteNewLog(Path.Combine(workDir, "NEUR0002.DF1"), (Ms(10, 0, 1, 0), LogRecordFormats.ShutdownRecord, new byte[0]));
+
+            string[] lines = Export("NEUR0001.DF1", "NEUR0002.DF1", "out.CSV", "tab");
+
+            Assert.Equal("Event number\tTime stamp\tTime (ms from midnight)\tTime source\tEvent type\t details", lines[1]);
+            Assert.Equal(new[]
+            {
+                "1\t10:00:00:000\t36000000\tLogger\tFree text\t" + text.Substring(0, 96),
+                "1.1\t10:00:00:000\t36000000\tLogger\t...Continued\t" + text.Substring(96),
+                "2\t10:00:01:000\t36001000\tLogger\tAutomatic shutdown\tLogger was automatically shut down."
+            }, lines.Skip(2));
+        }
+
+        [Fact]
+        public void BadInputNameGivesTheErrorTextAndExitCode3()
+        {
+            var (code, output) = Run(programDir, workDir, "", "NEUR0001.txt", "out.CSV");
+
+            Assert.Equal((int)ErrorStatus.InvalidFileCollection, code);
+            Assert.Contains("Error: The file you wish to view does not have a valid extension (.NLE or .DF1)", output);
+        }
+
+        [Fact]
+        public void MissingSettingsAreCreatedOnlyWhenTheUserAnswersYes()
+        {
+            WriteOldSample(Path.Combine(workDir, "TEST.NLE"));
+
+            var (code, output) = Run(programDir, workDir, "n\n", "TEST.NLE", "out.CSV");
+            Assert.Equal(0, code);
+            Assert.Contains("No settings file created. CSV file not created.", output);
+            Assert.False(File.Exists(Path.Combine(programDir, "Settings.ini")));
+            Assert.False(File.Exists(Path.Combine(workDir, "out.CSV")));
+
+            (code, output) = Run(programDir, workDir, "maybe\ny\n", "TEST.NLE", "out.CSV");
+            Assert.Equal(0, code);
+            Assert.Contains("File written successfully.", output);
+            Assert.Contains("WarningTimeDifferenceMs=50", File.ReadAllText(Path.Combine(programDir, "Settings.ini")));
+            Assert.Equal(7, File.ReadAllLines(Path.Combine(workDir, "out.CSV")).Length);
+        }
+
+        [Fact]
+        public void ExistingOutputIsReplacedOnlyAfterYes()
+        {
+            WriteSettings();
+            WriteOldSample(Path.Combine(workDir, "TEST.NLE"));
+            File.WriteAllText(Path.Combine(workDir, "out.CSV"), "keep");
+
+            var (code, output) = Run(programDir, workDir, "n\n", "TEST.NLE", "out.CSV");
+            Assert.Equal(0, code);
+            Assert.Contains("File not written.", output);
+            Assert.Equal("keep", File.ReadAllText(Path.Combine(workDir, "out.CSV")));
+
+            (code, output) = Run(programDir, workDir, "y\n", "TEST.NLE", "out.CSV");
+            Assert.Equal(0, code);
+            Assert.Equal(7, File.ReadAllLines(Path.Combine(workDir, "out.CSV")).Length);
+        }
+    }
+}
