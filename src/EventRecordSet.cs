@@ -120,6 +120,10 @@ namespace Event_File_Reader_7_2 {
 			// at index 0 afterwards.
 			EventRecords.RemoveAt(0);
 
+			// OrderBy is stable, so rows of equal time keep their extraction order and each
+			// "...Continued" piece stays behind its parent.
+			EventRecords = EventRecords.OrderBy(x => x.TimeMsFromMidnight).ToList();
+
 			if (fileCollection != null && fileCollection.EventLogFiles != null && fileCollection.EventLogFiles.Length != 0) SortEvents();
 
 

@@ -72,6 +72,65 @@ namespace Event_File_Reader_7_2.Tests
             }, lines.Skip(2));
         }
 
+        /// <summary>
+        /// Each CSV row as "number type time" for the order checks.
+        /// </summary>
+        private string[] Order(params string[] args) => Export(args).Skip(2).Select(l => l.Split(',')).Select(c => $"{c[0]} {c[4]} {c[1]}").ToArray();
+
+        [Fact]
+        public void NewFileSetComesOutInTimeOrderWithContinuedPiecesBehindTheirParent()
+        {
+            WriteSettings();
+            WriteNewLog(Path.Combine(workDir, "NEUR0001.DF1"),
+                (Ms(10, 0, 0, 0), LogRecordFormats.NewFileRecord, FileStarted(1)),
+                (Ms(10, 0, 1, 0), LogRecordFormats.TextRecord, Text("first")),
+                (Ms(10, 0, 2, 0), LogRecordFormats.ShutdownRecord, new byte[0]));
+            WriteNewLog(Path.Combine(workDir, "NEUR0002.DF1"),
+                (Ms(10, 0, 1, 500), LogRecordFormats.NewFileRecord, FileStarted(2)),
+                (Ms(10, 0, 2, 500), LogRecordFormats.TextRecord, Text("second")));
+
+            Assert.Equal(new[]
+            {
+                "1 File started 10:00:00:000", "1.1 ...Continued 10:00:00:000", "2 Free text 10:00:01:000",
+                "3 File started 10:00:01:500", "3.1 ...Continued 10:00:01:500", "4 Automatic shutdown 10:00:02:000",
+                "5 Free text 10:00:02:500"
+            }, Order("NEUR0001.DF1", "NEUR0002.DF1", "out.CSV"));
+        }
+
+        [Fact]
+        public void EventLogCorrectionMovesRecordingParametersAndFileGroups()
+        {
+            WriteSettings();
+            // Recording parameters from the event log go after the "Started recording" of the same time.
+            WriteNewLog(Path.Combine(workDir, "Events.DF1"), (Ms(10, 0, 0, 0), LogRecordFormats.RecordingParamsRecord, new byte[] { 2, 1, 195, 0, 0, 0, 0xff, 0xff, 0xff, 0xff, 0xff, 0xff, 0, 0, 0xff, 0xff }));
+            WriteNewLog(Path.Combine(workDir, "NEUR0001.DF1"),
+                (Ms(10, 0, 0, 0), LogRecordFormats.NewFileRecord, FileStarted(1)),
+                (Ms(10, 0, 0, 0), LogRecordFormats.ModeChangeRecord, ModeChange(true)),
+                (Ms(10, 0, 1, 0), LogRecordFormats.TextRecord, Text("A")));
+
+            Assert.Equal(new[]
+            {
+                "1 File started 10:00:00:000", "1.1 ...Continued 10:00:00:000", "2 Mode change 10:00:00:000",
+                "3 Recording parameters 10:00:00:000", "4 Free text 10:00:01:000"
+            }, Order("Events.DF1", "NEUR0001.DF1", "out.CSV"));
+
+            // A "File started" group goes in front of the first "stopped recording" later than it.
+            WriteNewLog(Path.Combine(workDir, "Events.DF1"),
+                (Ms(10, 0, 0, 0), LogRecordFormats.ModeChangeRecord, ModeChange(true)),
+                (Ms(10, 0, 4, 0), LogRecordFormats.ModeChangeRecord, ModeChange(false)));
+            WriteNewLog(Path.Combine(workDir, "NEUR0002.DF1"),
+                (Ms(10, 0, 2, 0), LogRecordFormats.NewFileRecord, FileStarted(2)),
+                (Ms(10, 0, 3, 0), LogRecordFormats.TextRecord, Text("B")));
+            File.Delete(Path.Combine(workDir, "out.CSV"));
+
+            Assert.Equal(new[]
+            {
+                "1 Mode change 10:00:00:000", "2 File started 10:00:02:000", "2.1 ...Continued 10:00:02:000", "3 Free text 10:00:03:000",
+                "4 File started 10:00:00:000", "4.1 ...Continued 10:00:00:000", "5 Mode change 10:00:00:000", "6 Free text 10:00:01:000",
+                "7 Mode change 10:00:04:000"
+            }, Order("Events.DF1", "NEUR0001.DF1", "NEUR0002.DF1", "out.CSV"));
+        }
+
         [Fact]
         public void BadInputNameGivesTheErrorTextAndExitCode3()
         {
