@@ -35,7 +35,8 @@ namespace Event_File_Reader_7_2
         /// </summary>
         /// <param name="settingsFileName">Name of the settings file.</param>
         /// <param name="fileNames">The file names.</param>
-        internal Form1(string settingsFileName, string[] fileNames = null)
+        /// <param name="fileCollection">The collection set up for the file names.</param>
+        internal Form1(string settingsFileName, string[] fileNames = null, FileCollection fileCollection = null)
         {
             InitializeComponent();
             this.tableLayoutPanel1.BorderStyle = BorderStyle.FixedSingle;
@@ -82,6 +83,8 @@ namespace Event_File_Reader_7_2
             this.InitializeUISettings();
             if (fileNames != null)
             {
+                // The collection that Program set up for these files, as btn_Load_Click sets one.
+                this.fileCollection = fileCollection;
                 this.FileList = fileNames.ToList();
                 // The first name is taken before the existence check, so an empty array throws
                 // here and a missing file still changes the title.
@@ -417,8 +420,15 @@ namespace Event_File_Reader_7_2
             t.Start();
 
             // The await resumes on the UI thread through the Windows Forms synchronization
-            // context, so the code below can touch controls.
-            await t;
+            // context, so the code below can touch controls. A cancel ends the task with
+            // OperationCanceledException, and the cancel branch below handles it.
+            try
+            {
+                await t;
+            }
+            catch (OperationCanceledException)
+            {
+            }
             this.btn_Load.Enabled = true;
 
             // On cancel, the grid, counts and title keep their previous content.
@@ -497,6 +507,8 @@ namespace Event_File_Reader_7_2
         private void DisplayData()
         {
             DataTable boundTable = this.SetUpDataTable(this.EventRecordSet.EventRecords);
+            // Under Mono, binding while a cell of the new row is current hides the last row.
+            this.dgv_Main.CurrentCell = null;
             this.dgv_Main.Columns.Clear();
             // Clearing the designer columns lets the grid generate its columns from the DataTable.
             // Their headers equal the table column names, which SetUpDataTable copied from the
@@ -573,7 +585,10 @@ namespace Event_File_Reader_7_2
                 }
 
                 // The count covers every record, index 0 included, whether shown or filtered out.
+                // Mono drops the check state when an item is replaced, so it is set again.
+                bool isChecked = this.checkedListBox1.GetItemChecked(i);
                 this.checkedListBox1.Items[i] = eventString + string.Format(" ({0})", eventCount);
+                this.checkedListBox1.SetItemChecked(i, isChecked);
             }
         }
         /// <summary>

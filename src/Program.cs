@@ -60,7 +60,7 @@ namespace Event_File_Reader_7_2
                         // opens the window with the files preloaded.
                         if (numberOfInputArguments == 1)//Run application but open with files ready to read in.
                         {
-                            Application.Run(new Form1(settingsFileName, fileCollection.EventLogFiles));
+                            Application.Run(new Form1(settingsFileName, fileCollection.EventLogFiles, fileCollection));
                         }
                         else //Otherwise begin loading the file and extracting events etc.
                         {
@@ -78,7 +78,7 @@ namespace Event_File_Reader_7_2
                         // arguments, not by the argument count.
                         if (fileCollection.WriteToFile == null)//Run application but open with files ready to read in.
                         {
-                            Application.Run(new Form1(settingsFileName, ((NewFileCollection)fileCollection).FilesToRead.ToArray()));
+                            Application.Run(new Form1(settingsFileName, ((NewFileCollection)fileCollection).FilesToRead.ToArray(), fileCollection));
                         }
                         else //Otherwise begin loading the file and extracting events etc.
                         {
