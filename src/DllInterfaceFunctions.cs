@@ -151,6 +151,7 @@ namespace Event_File_Reader_7_2
                     if (value >= 0)
                     {
                         Console.WriteLine("File " + (value + 1) + " loaded");
+                        WriteFileLoaded?.Invoke(null, new FileLoadedEventArgs(value + 1));
                     }
                     else
                         Console.WriteLine("Canceled");

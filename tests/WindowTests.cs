@@ -51,7 +51,7 @@ namespace Event_File_Reader_7_2.Tests
             return queue;
         }
 
-        private static void OnUiThread(Action action)
+        internal static void OnUiThread(Action action)
         {
             var done = new TaskCompletionSource<bool>();
             work.Add((action, done));

@@ -1,0 +1,50 @@
+// Stands in for MATLAB, the host that loads the assembly and calls DllInterfaceFunctions and
+// EFRMatlabFunctions: it loads the file set named on the command line through each of them and
+// prints what the queries return.
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Event_File_Reader_7_2;
+
+static class Program
+{
+    static void Main(string[] files)
+    {
+        Console.WriteLine("DllInterfaceFunctions");
+        DllInterfaceFunctions.WriteFileLoaded += (sender, e) => Console.WriteLine("WriteFileLoaded: file " + e.number);
+        int status = DllInterfaceFunctions.LoadFiles(files);
+        Console.WriteLine("LoadFiles: " + status + " " + DllInterfaceFunctions.GetErrorAsString(status));
+        int count = 0;
+        DllInterfaceFunctions.GetNumberOfRecords(ref count);
+        Console.WriteLine("Number of records: " + count);
+        string[] record = new string[6];
+        for (int i = 0; i < count; i++)
+        {
+            DllInterfaceFunctions.GetIndexedRecord(i, record);
+            Console.WriteLine(string.Join(" | ", record));
+        }
+        string header = null;
+        DllInterfaceFunctions.GetHeader(ref header);
+        Console.WriteLine("Header: " + header);
+        float[] values = new float[100];
+        DllInterfaceFunctions.GetFileEventValues(ref values);
+        Console.WriteLine("File event values: " + string.Join(", ", values.TakeWhile(v => v != 0)));
+
+        Console.WriteLine("EFRMatlabFunctions");
+        var matlab = new EFRMatlabFunctions();
+        matlab.Initialize();
+        matlab.WriteFileLoaded += (sender, e) => Console.WriteLine("WriteFileLoaded: file " + e.number);
+        // Creating the form installs the Windows Forms synchronization context on this thread, so
+        // the load is awaited from a thread without it, as a host with no message loop would.
+        status = Task.Run(() => matlab.LoadFiles(files)).Result;
+        Console.WriteLine("LoadFiles: " + status + " " + matlab.GetErrorAsString(status));
+        count = matlab.GetNumberOfRecords();
+        Console.WriteLine("Number of records: " + count);
+        for (int i = 0; i < count; i++)
+        {
+            Console.WriteLine(string.Join(" | ", matlab.GetIndexedRecord(i)));
+        }
+        Console.WriteLine("Header: " + matlab.GetHeader());
+        Console.WriteLine("File event values: " + string.Join(", ", matlab.GetFileEventValues().TakeWhile(v => v != 0)));
+    }
+}
