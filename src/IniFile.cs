@@ -30,7 +30,7 @@ namespace Event_File_Reader_7_2
                 return "";
             }
             string[] lines = File.ReadAllLines(path);
-            int index = FindKey(lines, key, section ?? defaultSection, out int sectionEnd);
+            int index = FindKey(lines, key, section ?? defaultSection, out _);
             return index < 0 ? "" : lines[index].Substring(lines[index].IndexOf('=') + 1).Trim();
         }
 

@@ -18,7 +18,7 @@ namespace Event_File_Reader_7_2.Tests
     /// window's messages. Dialogs would block, so each test begins at the code that a dialog hands
     /// its answer to.
     /// </summary>
-    public class WindowTests
+    public class WindowTests : IDisposable
     {
         private readonly string settingsPath = Path.Combine(Application.StartupPath, "Settings.ini");
         private readonly string workDir = NewFolder();
@@ -29,6 +29,8 @@ namespace Event_File_Reader_7_2.Tests
             // What Form1 does when the user answers Yes to creating the default file.
             new EventDisplaySettings().CreateDefaultSettingsFile(settingsPath);
         }
+
+        public void Dispose() => File.Delete(settingsPath);
 
         /// <summary>
         /// Mono's Windows Forms serves one thread, so every test's window runs on the same one.
