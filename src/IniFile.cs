@@ -41,7 +41,7 @@ namespace Event_File_Reader_7_2
         {
             section = section ?? defaultSection;
             List<string> lines = File.Exists(path) ? new List<string>(File.ReadAllLines(path)) : new List<string>();
-            int index = FindKey(lines.ToArray(), key, section, out int sectionEnd);
+            int index = FindKey(lines, key, section, out int sectionEnd);
             if (index >= 0)
             {
                 lines[index] = key + "=" + value;
@@ -62,11 +62,11 @@ namespace Event_File_Reader_7_2
         /// Returns the line index of the key within the section, or -1. sectionEnd is the index just
         /// after the section's last non-empty line, or -1 when the section is missing.
         /// </summary>
-        private static int FindKey(string[] lines, string key, string section, out int sectionEnd)
+        private static int FindKey(IList<string> lines, string key, string section, out int sectionEnd)
         {
             sectionEnd = -1;
             bool inSection = false;
-            for (int i = 0; i < lines.Length; i++)
+            for (int i = 0; i < lines.Count; i++)
             {
                 string line = lines[i].Trim();
                 if (line.StartsWith("[") && line.EndsWith("]"))

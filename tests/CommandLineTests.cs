@@ -25,19 +25,11 @@ namespace Event_File_Reader_7_2.Tests
             return File.ReadAllLines(Path.Combine(workDir, args.Last(a => a.EndsWith(".CSV"))));
         }
 
-        internal static void WriteOldSample(string path) => WriteOldLog(path,
-            (Ms(10, 0, 0, 0), 1, LogRecordFormats.NewFileRecord, null),
-            (Ms(10, 0, 1, 0), 0, LogRecordFormats.TextRecord, "Hello world"),
-            (Ms(10, 0, 1, 0), 0, LogRecordFormats.ContinuationRecord, "and more"),
-            (Ms(10, 0, 2, 0), 0x0100, LogRecordFormats.PulseIRecord, null),
-            (Ms(10, 0, 3, 0), 0, LogRecordFormats.WarningRecord, null),
-            (Ms(10, 0, 4, 0), 0, LogRecordFormats.ShutdownRecord, null));
-
-        [Fact]
+[Fact]
         public void OldLogIsExportedWithHeaderRowsAndDetails()
         {
             WriteSettings();
-            WriteOldSample(Path.Combine(workDir, "TEST.NLE"));
+            WriteOldSample(workDir);
 
             string[] lines = Export("TEST.NLE", "out.CSV");
 
@@ -143,7 +135,7 @@ namespace Event_File_Reader_7_2.Tests
         [Fact]
         public void MissingSettingsAreCreatedOnlyWhenTheUserAnswersYes()
         {
-            WriteOldSample(Path.Combine(workDir, "TEST.NLE"));
+            WriteOldSample(workDir);
 
             var (code, output) = Run(programDir, workDir, "n\n", "TEST.NLE", "out.CSV");
             Assert.Equal(0, code);
@@ -162,7 +154,7 @@ namespace Event_File_Reader_7_2.Tests
         public void ExistingOutputIsReplacedOnlyAfterYes()
         {
             WriteSettings();
-            WriteOldSample(Path.Combine(workDir, "TEST.NLE"));
+            WriteOldSample(workDir);
             File.WriteAllText(Path.Combine(workDir, "out.CSV"), "keep");
 
             var (code, output) = Run(programDir, workDir, "n\n", "TEST.NLE", "out.CSV");

@@ -51,6 +51,25 @@ namespace Event_File_Reader_7_2.Tests
         }
 
         /// <summary>
+        /// TEST.NLE in dir: a file start, a free text with its continuation, a digital-in edge, an
+        /// isolated warning and a shutdown.
+        /// </summary>
+        internal static string WriteOldSample(string dir) => WriteOldLog(Path.Combine(dir, "TEST.NLE"),
+            (Ms(10, 0, 0, 0), 1, LogRecordFormats.NewFileRecord, null),
+            (Ms(10, 0, 1, 0), 0, LogRecordFormats.TextRecord, "Hello world"),
+            (Ms(10, 0, 1, 0), 0, LogRecordFormats.ContinuationRecord, "and more"),
+            (Ms(10, 0, 2, 0), 0x0100, LogRecordFormats.PulseIRecord, null),
+            (Ms(10, 0, 3, 0), 0, LogRecordFormats.WarningRecord, null),
+            (Ms(10, 0, 4, 0), 0, LogRecordFormats.ShutdownRecord, null));
+
+        /// <summary>
+        /// NEUR0001.DF1 to NEUR0010.DF1 in dir, one free text each: enough files for a cancel to
+        /// land between two of them.
+        /// </summary>
+        internal static string[] WriteTenFileSet(string dir) =>
+            Enumerable.Range(1, 10).Select(i => WriteNewLog(Path.Combine(dir, $"NEUR{i:0000}.DF1"), (Ms(10, 0, i, 0), LogRecordFormats.TextRecord, Text("file " + i)))).ToArray();
+
+        /// <summary>
         /// New format: the 108-byte block header whose partition table points at the events, then
         /// records that start with 'YYYY', their size, type and time in 1/600000 ms.
         /// </summary>

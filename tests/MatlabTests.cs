@@ -16,13 +16,6 @@ namespace Event_File_Reader_7_2.Tests
     {
         private readonly string workDir = NewFolder();
 
-        private string OldLog()
-        {
-            string path = Path.Combine(workDir, "TEST.NLE");
-            CommandLineTests.WriteOldSample(path);
-            return path;
-        }
-
         /// <summary>
         /// Two files whose times interleave; the first file's "File started" is split into a
         /// continued piece.
@@ -52,7 +45,7 @@ namespace Event_File_Reader_7_2.Tests
         [Fact]
         public void StaticApiLoadsBothFormatsAndAnswersTheQueries()
         {
-            Assert.Equal(0, DllInterfaceFunctions.LoadFiles(new[] { OldLog() }));
+            Assert.Equal(0, DllInterfaceFunctions.LoadFiles(new[] { WriteOldSample(workDir) }));
             int count = 0;
             Assert.Equal(0, DllInterfaceFunctions.GetNumberOfRecords(ref count));
             Assert.Equal(5, count);
@@ -87,8 +80,8 @@ namespace Event_File_Reader_7_2.Tests
         [Fact]
         public void CancelStopsANewFileLoadAndKeepsThePreviousRecords()
         {
-            DllInterfaceFunctions.LoadFiles(new[] { OldLog() });
-            var files = Enumerable.Range(1, 10).Select(i => WriteNewLog(Path.Combine(workDir, $"NEUR{i:0000}.DF1"), (Ms(10, 0, i, 0), LogRecordFormats.TextRecord, Text("file " + i)))).ToArray();
+            DllInterfaceFunctions.LoadFiles(new[] { WriteOldSample(workDir) });
+            var files = WriteTenFileSet(workDir);
 
             Task<int> load = DllInterfaceFunctions.LoadFilesAsync(files);
             DllInterfaceFunctions.Cancel();
@@ -100,7 +93,7 @@ namespace Event_File_Reader_7_2.Tests
         [Fact]
         public void GetIndexedRecordRejectsAWrongBufferAndAnIndexOutOfRange()
         {
-            DllInterfaceFunctions.LoadFiles(new[] { OldLog() });
+            DllInterfaceFunctions.LoadFiles(new[] { WriteOldSample(workDir) });
 
             Assert.Equal((int)ErrorStatus.IncorrectBufferSize, DllInterfaceFunctions.GetIndexedRecord(0, new string[5]));
             Assert.Equal((int)ErrorStatus.InvalidRecordRequest, DllInterfaceFunctions.GetIndexedRecord(-1, new string[6]));
@@ -127,7 +120,7 @@ namespace Event_File_Reader_7_2.Tests
         [Fact]
         public void FileEventValuesArePairsOfCodeAndValueForEachFormat()
         {
-            DllInterfaceFunctions.LoadFiles(new[] { OldLog() });
+            DllInterfaceFunctions.LoadFiles(new[] { WriteOldSample(workDir) });
             Assert.Equal(new[] { 1f, 1f, 3f, 32f, 4f, 0.195f, 0f }, FileEventValues().Take(7));
 
             DllInterfaceFunctions.LoadFiles(NewFileSet());
@@ -144,7 +137,7 @@ namespace Event_File_Reader_7_2.Tests
         [Fact]
         public void ClassApiLoadsBothFormatsWithProgressAndAnswersTheQueries()
         {
-            string oldLog = OldLog();
+            string oldLog = WriteOldSample(workDir);
             string[] newFileSet = NewFileSet();
             WindowTests.OnUiThread(() =>
             {

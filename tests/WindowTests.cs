@@ -105,13 +105,6 @@ namespace Event_File_Reader_7_2.Tests
 
         private static ComboBox Pin(Form1 form, int pin) => Get<ComboBox>(form, pin == 4 ? "cbox_Pin4_32" : "cbox_Pin" + pin);
 
-        private string OldLog()
-        {
-            string path = Path.Combine(workDir, "TEST.NLE");
-            CommandLineTests.WriteOldSample(path);
-            return path;
-        }
-
         [Fact]
         public void WindowOpensWithTheDefaultSettings()
         {
@@ -131,7 +124,7 @@ namespace Event_File_Reader_7_2.Tests
         {
             OnUiThread(() =>
             {
-                var form = OpenWith(OldLog());
+                var form = OpenWith(WriteOldSample(workDir));
 
                 Assert.StartsWith("General information (when this file was initialized): Firmware Version = 1.20;", Get<Label>(form, "lbl_Header").Text);
                 Assert.Equal(new[]
@@ -172,7 +165,7 @@ namespace Event_File_Reader_7_2.Tests
         {
             OnUiThread(() =>
             {
-                var form = OpenWith(OldLog());
+                var form = OpenWith(WriteOldSample(workDir));
 
                 Types(form).SetItemChecked(TypeIndex(form, "Free text"), false);
                 Types(form).SetItemChecked(TypeIndex(form, "Information"), false);
@@ -219,7 +212,7 @@ namespace Event_File_Reader_7_2.Tests
             string csv = Path.Combine(workDir, "EVENTLOG.CSV");
             OnUiThread(() =>
             {
-                var form = OpenWith(OldLog());
+                var form = OpenWith(WriteOldSample(workDir));
                 Types(form).SetItemChecked(TypeIndex(form, "Automatic shutdown"), false);
                 Click(form, "btn_Apply");
                 Get<RadioButton>(form, "rad_Tab").Checked = true;
@@ -236,15 +229,15 @@ namespace Event_File_Reader_7_2.Tests
         [Fact]
         public void CancelClosesTheProgressWindowAndKeepsThePreviousView()
         {
-            var files = Enumerable.Range(1, 10).Select(i => WriteNewLog(Path.Combine(workDir, $"NEUR{i:0000}.DF1"), (Ms(10, 0, i, 0), LogRecordFormats.TextRecord, Text("file " + i)))).ToList();
+            var files = WriteTenFileSet(workDir);
             OnUiThread(() =>
             {
-                var form = OpenWith(OldLog());
+                var form = OpenWith(WriteOldSample(workDir));
                 string title = form.Text;
 
                 // What btn_Load_Click does with the files the open dialog returns.
                 var collection = new NewFileCollection();
-                collection.SetUpFileCollection(files.ToArray(), ProgramRunType.GUI);
+                collection.SetUpFileCollection(files, ProgramRunType.GUI);
                 typeof(Form1).GetProperty("fileCollection", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, collection);
                 typeof(Form1).GetProperty("FileList", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, collection.FilesToRead);
                 var load = (Task)Call(form, "ProcessAndDisplay");
