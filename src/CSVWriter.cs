@@ -53,10 +53,10 @@ namespace Event_File_Reader_7_2
                         }
                     }
 
-                    //Special clause for dealing with Din Events
-                    if (eventRecord.EventTypeLogRecord == LogRecordFormats.DinStatusRecord)
+                    //Special clause for dealing with Din and pulse Events
+                    if (eventRecord.EventTypeLogRecord == LogRecordFormats.DinStatusRecord || eventRecord.EventTypeLogRecord == LogRecordFormats.PulseIRecord)
                     {
-                        // Din records are written only when FilterDinEvent returns non-empty text,
+                        // Din and pulse records are written only when FilterDinEvent returns non-empty text,
                         // and that text replaces Details. isValidEvent is passed in rather than
                         // deciding on its own.
                         string filteredDetails = eventDisplaySettings.FilterDinEvent(eventRecord, isValidEvent);

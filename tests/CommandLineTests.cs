@@ -25,7 +25,7 @@ namespace Event_File_Reader_7_2.Tests
             return File.ReadAllLines(Path.Combine(workDir, args.Last(a => a.EndsWith(".CSV"))));
         }
 
-[Fact]
+        [Fact]
         public void OldLogIsExportedWithHeaderRowsAndDetails()
         {
             WriteSettings();
@@ -39,7 +39,7 @@ namespace Event_File_Reader_7_2.Tests
             {
                 "0,10:00:00:000,36000000,Logger,File started,File index: 001",
                 "1,10:00:01:000,36001000,Logger,Free text,Hello world     and more",
-                "2,10:00:02:000,36002000,Transceiver,Digital in,Digital in rising edge on pin number 1",
+                "2,10:00:02:000,36002000,Transceiver,Digital in,Digital in rising edge on pin number 1; Event name: Pin1Event;",
                 "3,10:00:03:000,36003000,Logger,Information,Data buffer is nearly full",
                 "4,10:00:04:000,36004000,Logger,Automatic shutdown,Logger was automatically shut down."
             }, lines.Skip(2).Select(l => l.TrimEnd()));

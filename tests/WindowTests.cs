@@ -214,6 +214,7 @@ namespace Event_File_Reader_7_2.Tests
             {
                 var form = OpenWith(WriteOldSample(workDir));
                 Types(form).SetItemChecked(TypeIndex(form, "Automatic shutdown"), false);
+                Pin(form, 1).SelectedItem = RiseFallStatus.Fall;
                 Click(form, "btn_Apply");
                 Get<RadioButton>(form, "rad_Tab").Checked = true;
 
@@ -221,7 +222,7 @@ namespace Event_File_Reader_7_2.Tests
                 CSVWriter.WriteToCSVFile(csv, Get<EventRecordSet>(form, "EventRecordSet").EventRecords, Get<EventDisplaySettings>(form, "EventDisplaySettings"),
                     ProgramRunType.GUI, Get<ErrorCodeClass>(form, "ErrorCodeClass"), Get<RadioButton>(form, "rad_Comma").Checked ? Delimiter.Comma : Delimiter.Tab);
 
-                Assert.Equal(Rows(form).Count, File.ReadAllLines(csv).Length - 2);
+                Assert.Equal(Rows(form), File.ReadAllLines(csv).Skip(2).Select(l => l.Split('\t')).Select(c => $"{c[0]} {c[4]}: {c[5]}"));
             });
             Assert.Equal("3\t10:00:03:000\t36003000\tLogger\tInformation\tData buffer is nearly full", File.ReadAllLines(csv).Last());
         }
