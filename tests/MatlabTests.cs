@@ -66,8 +66,8 @@ namespace Event_File_Reader_7_2.Tests
                 DllInterfaceFunctions.WriteFileLoaded -= listener;
             }
             // Progress is posted to the thread pool, so the last report may land after the load returns.
-                Assert.True(System.Threading.SpinWait.SpinUntil(() => { lock (loaded) return loaded.Count == 2; }, 5000));
-                Assert.Equal(new[] { 1, 2 }, loaded.OrderBy(n => n));
+            Assert.True(System.Threading.SpinWait.SpinUntil(() => { lock (loaded) return loaded.Count == 2; }, 5000));
+            Assert.Equal(new[] { 1, 2 }, loaded.OrderBy(n => n));
             DllInterfaceFunctions.GetNumberOfRecords(ref count);
             Assert.Equal(new[] { "File started", "...Continued", "Free text", "Automatic shutdown" }, Enumerable.Range(0, count).Select(i => Record(i)[1]));
             Assert.Equal("2", Record(2)[0]);

@@ -1,6 +1,6 @@
 // Stands in for MATLAB, the host that loads the assembly and calls DllInterfaceFunctions and
-// EFRMatlabFunctions: it loads the file set named on the command line through each of them and
-// prints what the queries return.
+// EFRMatlabFunctions: it loads the file set named on the command line through each of them and,
+// where LoadFiles returns 0, prints what the queries return.
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -10,10 +10,26 @@ static class Program
 {
     static void Main(string[] files)
     {
+        if (files.Length == 0)
+        {
+            Console.WriteLine("Usage: MatlabExample <file.NLE | file.DF1 ...>");
+            return;
+        }
+        QueryDllInterfaceFunctions(files);
+        QueryEFRMatlabFunctions(files);
+    }
+
+    // As a host does, each class is queried only after its LoadFiles has returned 0.
+    static void QueryDllInterfaceFunctions(string[] files)
+    {
         Console.WriteLine("DllInterfaceFunctions");
         DllInterfaceFunctions.WriteFileLoaded += (sender, e) => Console.WriteLine("WriteFileLoaded: file " + e.number);
         int status = DllInterfaceFunctions.LoadFiles(files);
         Console.WriteLine("LoadFiles: " + status + " " + DllInterfaceFunctions.GetErrorAsString(status));
+        if (status != 0)
+        {
+            return;
+        }
         int count = 0;
         DllInterfaceFunctions.GetNumberOfRecords(ref count);
         Console.WriteLine("Number of records: " + count);
@@ -29,16 +45,23 @@ static class Program
         float[] values = new float[100];
         DllInterfaceFunctions.GetFileEventValues(ref values);
         Console.WriteLine("File event values: " + string.Join(", ", values.TakeWhile(v => v != 0)));
+    }
 
+    static void QueryEFRMatlabFunctions(string[] files)
+    {
         Console.WriteLine("EFRMatlabFunctions");
         var matlab = new EFRMatlabFunctions();
         matlab.Initialize();
         matlab.WriteFileLoaded += (sender, e) => Console.WriteLine("WriteFileLoaded: file " + e.number);
         // Creating the form installs the Windows Forms synchronization context on this thread, so
         // the load is awaited from a thread without it, as a host with no message loop would.
-        status = Task.Run(() => matlab.LoadFiles(files)).Result;
+        int status = Task.Run(() => matlab.LoadFiles(files)).Result;
         Console.WriteLine("LoadFiles: " + status + " " + matlab.GetErrorAsString(status));
-        count = matlab.GetNumberOfRecords();
+        if (status != 0)
+        {
+            return;
+        }
+        int count = matlab.GetNumberOfRecords();
         Console.WriteLine("Number of records: " + count);
         for (int i = 0; i < count; i++)
         {
