@@ -140,12 +140,12 @@ namespace Event_File_Reader_7_2
                 // run method asynchronously, and await the result.
                 await Task.Run(() => eventRecordSet.ExtractEvents(((NewFileCollection)fc).FilesToRead, ProgramRunType.Dll, errorCodeClass: error, token: Token, progress: progress));
             }
-            return (int)ErrorStatus.Ok;
+            return (int)error.ErrorStatus;
         }
 
         /// <summary>
-        /// Same flow as LoadFiles, but it also sorts new-format events by time, releases the source
-        /// at the end and returns error's status.
+        /// Same flow as LoadFiles, but it also sorts new-format events by time and releases the
+        /// source at the end.
         /// </summary>
         private async Task<int> LoadFilesBad(string[] fileNames)
         {

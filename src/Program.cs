@@ -64,7 +64,7 @@ namespace Event_File_Reader_7_2
                         }
                         else //Otherwise begin loading the file and extracting events etc.
                         {
-                            ProcessFiles(fileCollection);
+                            errorCode = ProcessFiles(fileCollection);
                         }
                         break;
                     case FileType.NewFileFormat:
@@ -82,7 +82,7 @@ namespace Event_File_Reader_7_2
                         }
                         else //Otherwise begin loading the file and extracting events etc.
                         {
-                            ProcessFiles(fileCollection);
+                            errorCode = ProcessFiles(fileCollection);
                         }
                         break;
                     default:

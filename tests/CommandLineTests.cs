@@ -124,12 +124,17 @@ namespace Event_File_Reader_7_2.Tests
         }
 
         [Fact]
-        public void BadInputNameGivesTheErrorTextAndExitCode3()
+        public void BadInputNameGivesExitCode3AndAMissingLogExitCode2WithTheErrorText()
         {
             var (code, output) = Run(programDir, workDir, "", "NEUR0001.txt", "out.CSV");
 
             Assert.Equal((int)ErrorStatus.InvalidFileCollection, code);
             Assert.Contains("Error: The file you wish to view does not have a valid extension (.NLE or .DF1)", output);
+
+            (code, output) = Run(programDir, workDir, "", "NOPE.NLE", "out.CSV");
+
+            Assert.Equal((int)ErrorStatus.InputFileNotFound, code);
+            Assert.Contains("Error: Failed to parse file.", output);
         }
 
         [Fact]

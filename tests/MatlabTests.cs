@@ -155,6 +155,7 @@ namespace Event_File_Reader_7_2.Tests
                 Assert.StartsWith("General information", matlab.GetHeader());
                 Assert.Equal(new[] { 1f, 1f, 3f, 32f, 4f, 0.195f, 0f }, matlab.GetFileEventValues().Take(7));
                 Assert.Throws<Exception>(() => matlab.ModifyDecimalDelimiter(2));
+                Assert.Equal((int)ErrorStatus.InputFileNotFound, Task.Run(() => matlab.LoadFiles(new[] { Path.Combine(workDir, "NOPE.NLE") })).Result);
 
                 Assert.Equal(0, Task.Run(() => matlab.LoadFiles(newFileSet)).Result);
                 // Progress is posted to the thread pool, so the last report may land after the load returns.
