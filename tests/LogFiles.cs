@@ -63,6 +63,18 @@ namespace Event_File_Reader_7_2.Tests
             (Ms(10, 0, 4, 0), 0, LogRecordFormats.ShutdownRecord, null));
 
         /// <summary>
+        /// NEUR0001.DF1 and NEUR0002.DF1 in dir, whose times interleave; the first file's "File
+        /// started" is split into a continued piece.
+        /// </summary>
+        internal static string[] WriteNewSample(string dir) => new[]
+        {
+            WriteNewLog(Path.Combine(dir, "NEUR0001.DF1"),
+                (Ms(10, 0, 0, 0), LogRecordFormats.NewFileRecord, FileStarted(1)),
+                (Ms(10, 0, 2, 0), LogRecordFormats.ShutdownRecord, new byte[0])),
+            WriteNewLog(Path.Combine(dir, "NEUR0002.DF1"), (Ms(10, 0, 1, 0), LogRecordFormats.TextRecord, Text("second file")))
+        };
+
+        /// <summary>
         /// NEUR0001.DF1 to NEUR0010.DF1 in dir, one free text each: enough files for a cancel to
         /// land between two of them.
         /// </summary>

@@ -16,18 +16,6 @@ namespace Event_File_Reader_7_2.Tests
     {
         private readonly string workDir = NewFolder();
 
-        /// <summary>
-        /// Two files whose times interleave; the first file's "File started" is split into a
-        /// continued piece.
-        /// </summary>
-        private string[] NewFileSet() => new[]
-        {
-            WriteNewLog(Path.Combine(workDir, "NEUR0001.DF1"),
-                (Ms(10, 0, 0, 0), LogRecordFormats.NewFileRecord, FileStarted(1)),
-                (Ms(10, 0, 2, 0), LogRecordFormats.ShutdownRecord, new byte[0])),
-            WriteNewLog(Path.Combine(workDir, "NEUR0002.DF1"), (Ms(10, 0, 1, 0), LogRecordFormats.TextRecord, Text("second file")))
-        };
-
         private static string[] Record(int index)
         {
             var record = new string[6];
@@ -59,7 +47,7 @@ namespace Event_File_Reader_7_2.Tests
             DllInterfaceFunctions.WriteFileLoaded += listener;
             try
             {
-                Assert.Equal(0, DllInterfaceFunctions.LoadFiles(NewFileSet()));
+                Assert.Equal(0, DllInterfaceFunctions.LoadFiles(WriteNewSample(workDir)));
             }
             finally
             {
@@ -123,7 +111,7 @@ namespace Event_File_Reader_7_2.Tests
             DllInterfaceFunctions.LoadFiles(new[] { WriteOldSample(workDir) });
             Assert.Equal(new[] { 1f, 1f, 3f, 32f, 4f, 0.195f, 0f }, FileEventValues().Take(7));
 
-            DllInterfaceFunctions.LoadFiles(NewFileSet());
+            DllInterfaceFunctions.LoadFiles(WriteNewSample(workDir));
             Assert.Equal(new[] { 1f, 1f, 2f, 16f, 3f, 32f, 4f, 0.195f, 0f }, FileEventValues().Take(9));
         }
 
@@ -138,7 +126,7 @@ namespace Event_File_Reader_7_2.Tests
         public void ClassApiLoadsBothFormatsWithProgressAndAnswersTheQueries()
         {
             string oldLog = WriteOldSample(workDir);
-            string[] newFileSet = NewFileSet();
+            string[] newFileSet = WriteNewSample(workDir);
             WindowTests.OnUiThread(() =>
             {
                 var matlab = new EFRMatlabFunctions();

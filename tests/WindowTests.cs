@@ -144,19 +144,16 @@ namespace Event_File_Reader_7_2.Tests
         [Fact]
         public void PreloadedNewFileSetShowsProgressThenRowsInTimeOrder()
         {
-            WriteNewLog(Path.Combine(workDir, "NEUR0001.DF1"),
-                (Ms(10, 0, 0, 0), LogRecordFormats.NewFileRecord, FileStarted(1)),
-                (Ms(10, 0, 2, 0), LogRecordFormats.ShutdownRecord, new byte[0]));
-            WriteNewLog(Path.Combine(workDir, "NEUR0002.DF1"), (Ms(10, 0, 1, 0), LogRecordFormats.TextRecord, Text("second file")));
+            string[] files = WriteNewSample(workDir);
 
             OnUiThread(() =>
             {
-                var form = OpenWith(Path.Combine(workDir, "NEUR0001.DF1"), Path.Combine(workDir, "NEUR0002.DF1"));
+                var form = OpenWith(files);
 
                 Assert.True(Get<ProgressForm>(form, "ProgressForm").IsDisposed);
                 Assert.Equal(new[] { "1 File started", "1.1 ...Continued", "2 Free text", "3 Automatic shutdown" }, Rows(form).Select(r => r.Split(':')[0]));
                 Assert.Equal("", Get<Label>(form, "lbl_Header").Text);
-                Assert.EndsWith("NEUR0001.DF1..." + Path.Combine(workDir, "NEUR0002.DF1"), form.Text);
+                Assert.EndsWith("NEUR0001.DF1..." + files[1], form.Text);
             });
         }
 
