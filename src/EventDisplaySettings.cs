@@ -362,8 +362,8 @@ namespace Event_File_Reader_7_2
         }
         /// <summary>
         /// A warning with no other warning or type-1 error within WarningTimeDifferenceMs of its
-        /// neighbours is relabelled "Information". Records are changed in place, and
-        /// CompareWarningTimestamps may add a day to their TimeMsFromMidnight.
+        /// neighbours is relabelled "Information". Records are changed in place; their times are
+        /// not.
         /// </summary>
         internal void SetWarningsInfo(List<EventRecord> eventRecords)
         {
@@ -385,7 +385,11 @@ namespace Event_File_Reader_7_2
             //need to handle the special case where there is only one warning (i.e. not enough to check time difference)
             if (warningsList.Count == 1)
             {
-                warningsList[0].EventType = InfoString;
+                // A lone type-1 error record stays an error, as in the loop below.
+                if (warningsList[0].EventTypeLogRecord == LogRecordFormats.WarningRecord)
+                {
+                    warningsList[0].EventType = InfoString;
+                }
                 return;
             }
 
@@ -430,14 +434,14 @@ namespace Event_File_Reader_7_2
         bool CompareWarningTimestamps(EventRecord laterEventRecord, EventRecord earlierEventRecord)
         {
             double msInDay = 24 * 3600 * 1000; //24 hours ,3600 seconds, 1000ms
-            if (laterEventRecord.TimeMsFromMidnight < earlierEventRecord.TimeMsFromMidnight)
+            double laterTimeMsFromMidnight = laterEventRecord.TimeMsFromMidnight;
+            if (laterTimeMsFromMidnight < earlierEventRecord.TimeMsFromMidnight)
             {
-                // This writes the adjusted time back into the record, and it stays shifted for
-                // every later comparison and for the caller.
-                laterEventRecord.TimeMsFromMidnight += msInDay;
+                // The day is added to a local copy only, so the record keeps its own time.
+                laterTimeMsFromMidnight += msInDay;
             }
 
-            if (laterEventRecord.TimeMsFromMidnight - earlierEventRecord.TimeMsFromMidnight > WarningTimeDifferenceMs)
+            if (laterTimeMsFromMidnight - earlierEventRecord.TimeMsFromMidnight > WarningTimeDifferenceMs)
             {
                 return false;
             }

@@ -177,10 +177,13 @@ namespace Event_File_Reader_7_2 {
 			for (int i = 0; i < recordingParamIndex.Count; i++) {
 
 				// howMany spans from a "Recording parameters" record up to the next "File
-				// started"; Find returns 0 when none is later, which makes howMany negative.
+				// started". Find returns 0 when none is later: that recording's file is not in the
+				// set, so the record stays where it is.
 				int thisRecordingParamIndex = recordingParamIndex[i];
 				// Find the first file start index that is greater than the current startRecording index
-				int howMany = fileStartIndex.Find(x => x > thisRecordingParamIndex) - thisRecordingParamIndex;
+				int nextFileStartIndex = fileStartIndex.Find(x => x > thisRecordingParamIndex);
+				if (nextFileStartIndex == 0) continue;
+				int howMany = nextFileStartIndex - thisRecordingParamIndex;
 
 				// take the group of "File started" and all following records up until the next "File started" record, and move to the top
 				List<EventRecord> tempEventRecords = EventRecords.GetRange(thisRecordingParamIndex, howMany);
@@ -207,14 +210,18 @@ namespace Event_File_Reader_7_2 {
 			// Make a list of indices where the file starts
 			fileStartIndex = Enumerable.Range(0, EventRecords.Count)         // build an enumerable range from the EventRecords list
 					.Where(i => EventRecords[i].EventType.Equals("File started", StringComparison.InvariantCultureIgnoreCase)).ToList();   // select the indices of all Event records containing "File started" as the EventType property
+			// Moving a group shifts the indices of the others, so each group is found again by its
+			// "File started" record.
+			List<EventRecord> fileStartRecords = fileStartIndex.ConvertAll(x => EventRecords[x]);
 
 			// For each "File started" record
 			for (int i = 0; i < fileStartIndex.Count; i++) {
 
-				int thisFileStartIndex = fileStartIndex[i];
-				// The last "File started" group runs to the end of the list; every other group
-				// ends where the next one begins.
-				int howMany = (i == fileStartIndex.Count - 1) ? EventRecords.Count - thisFileStartIndex : fileStartIndex[i + 1] - thisFileStartIndex;
+				int thisFileStartIndex = EventRecords.IndexOf(fileStartRecords[i]);
+				// A group ends where the next "File started" in the list begins, or at the end of
+				// the list.
+				int nextFileStartIndex = EventRecords.FindIndex(thisFileStartIndex + 1, x => x.EventType.Equals("File started", StringComparison.InvariantCultureIgnoreCase));
+				int howMany = (nextFileStartIndex < 0 ? EventRecords.Count : nextFileStartIndex) - thisFileStartIndex;
 
 				// take the group of "File started" and all following records up until the next "File started" record, and move to the top
 				List<EventRecord> tempEventRecords = EventRecords.GetRange(thisFileStartIndex, howMany);
@@ -299,15 +306,16 @@ namespace Event_File_Reader_7_2 {
 							// find the last event that wasn't a continuation record
 							int count = EventRecords.Count - 1;
 							bool work = false;
-							// Loop exits only once an append is made; with no matching earlier
-							// record, count goes below zero and indexing throws.
+							// Loop exits once an append is made, or past the header record at index 0
+							// (whose EventType is null) when no earlier record matches; the
+							// continuation is then dropped.
 							do {
-								if (EventRecords[count].EventType.Equals("Free text") || EventRecords[count].EventType.Equals("PC-generated comment")) {
+								if (EventRecords[count].EventType == "Free text" || EventRecords[count].EventType == "PC-generated comment") {
 									EventRecords[count].Details += tempEventRecord.Details;
 									work = true;
 								} else count--;
 
-							} while (!work || count < 0);
+							} while (!work && count >= 0);
 							continue;
 						}
 
@@ -334,7 +342,7 @@ namespace Event_File_Reader_7_2 {
 							decimal isPCThis = tempEventRecord.EventNumber;
 
 							// if (recordParamDetails.Length > iEnd) then there are continued events
-							while (onePast5th < indices.Count) {
+							while (onePast5th < indices.Count - 1) {
 								// Continued pieces share the parent's time and are numbered
 								// parent+0.1, +0.2 and so on.
 								isPCThis += 0.1m;
@@ -451,11 +459,13 @@ namespace Event_File_Reader_7_2 {
 						((NewFileParser)FileParser).SetEventData(eventBytes.ToArray());
 					}
 				} catch (UnauthorizedAccessException) {
-					// A file that fails to open or read still falls through to GetEventIndices,
-					// which then sees whatever data the parser held before.
+					// A file that fails to open or read is skipped, so the data the parser holds
+					// from the file before is not parsed again.
 					errorCodeClass.ErrorStatus = ErrorStatus.UnauthorizedFileAccess;
+					continue;
 				} catch (IOException) {
 					errorCodeClass.ErrorStatus = ErrorStatus.InputFileNotFound;
+					continue;
 				} finally {
 					fileStream?.Dispose();
 				}
@@ -475,21 +485,22 @@ namespace Event_File_Reader_7_2 {
 					if (tempEventRecord.EventType.Equals("Continuation record")) {
 						int count = tempERs.Count - 1;
 						bool work = false;
-						// Same backward search as the old format: the loop ends only on an append,
-						// and a missing target record throws.
+						// Same backward search as the old format: the loop ends on an append, or
+						// with count below zero when no target record exists.
 						do {
-							if (tempERs[count].EventType.Equals("Free text") || tempERs[count].EventType.Equals("PC-generated comment")) {
+							if (tempERs[count].EventType == "Free text" || tempERs[count].EventType == "PC-generated comment") {
 								tempERs[count].Details += tempEventRecord.Details;
 								work = true;
 							} else --count;
 
-						} while (!work || count < 0);
+						} while (!work && count >= 0);
 
-						// If new size > 100 then move that to a split method as well
-						if (tempERs[count].Details.Length > 100) {
+						// If new size > 100 then move that to a split method as well; the pieces take
+						// the place of the record they were split from.
+						if (work && tempERs[count].Details.Length > 100) {
 							EventRecord trimmedEventRecord = tempERs[count];
-							tempERs.RemoveAt(tempERs.Count - 1);
-							tempERs = this.SplitEventRecord(trimmedEventRecord, eventNumber, 100, tempERs);
+							tempERs.RemoveAt(count);
+							tempERs.InsertRange(count, this.SplitEventRecord(trimmedEventRecord, eventNumber, 100, new List<EventRecord>()));
 						}
 					} else {
 
@@ -596,6 +607,8 @@ namespace Event_File_Reader_7_2 {
 
 			// plus the first index value as well
 			referencePoints.Insert(0, 0);
+			// and the last character when text follows the last delimiter, so the last piece keeps it
+			if (!string.IsNullOrWhiteSpace(details.Substring(referencePoints.Last() + 1))) referencePoints.Add(details.Length - 1);
 			int currentCharPosInOriginalString = 0;
 			int startFrom = 0;
 

@@ -180,9 +180,13 @@ namespace Event_File_Reader_7_2
                     }
                 }
             }
+            // No arguments counts as Ok with nothing loaded, as in the old-format collection.
+            if (args.Length == 0)
+            {
+                return (int)lclStatus;
+            }
             if (args.Length < 3)//assume that any argument lists smaller than 3 are valid combinations for this program
             {
-                // An empty args array throws here.
                 string lclString = args[0];
                 FileType ftFile1 = GetFileTypeByExtension(Path.GetExtension(lclString));
                 if (ftFile1 == FileType.NewFileFormat)
@@ -191,8 +195,7 @@ namespace Event_File_Reader_7_2
                 }
                 else
                 {
-                    // A first argument that is not .DF1 returns Ok with nothing queued.
-                    return (int)lclStatus;
+                    return (int)ErrorStatus.InvalidFileCollection;
                 }
                 if (args.Length == 1)
                 {
@@ -253,12 +256,19 @@ namespace Event_File_Reader_7_2
             {
                 FilesToRead.RemoveAt(FilesToRead.FindIndex(x => x.Equals(EventLogFiles[i], StringComparison.InvariantCultureIgnoreCase)));
             }
-            //check the first 4 letters of each element of the list
-            lclStatus = CheckFilesPrefix();
+            // Event logs alone leave no data files to check.
+            if (FilesToRead.Count > 0)
+            {
+                //check the first 4 letters of each element of the list
+                lclStatus = CheckFilesPrefix();
 
-            // This overwrites the prefix result, so only the numbering check decides the status
-            // returned.
-            lclStatus = CheckFileNumbering();
+                // The numbering is checked only when the prefix check passed, which also ensures
+                // every name is long enough for it.
+                if (lclStatus == ErrorStatus.Ok)
+                {
+                    lclStatus = CheckFileNumbering();
+                }
+            }
 
 
             //sort the list and put it in the original order

@@ -49,7 +49,8 @@ namespace Event_File_Reader_7_2.Tests
         public void NewFileSetIsExportedWithTabsAndContinuedRows()
         {
             WriteSettings();
-            string text = string.Concat(Enumerable.Range(0, 16).Select(i => $"value{i:00};"));
+            // The text after the last ';' stays in the last piece.
+            string text = string.Concat(Enumerable.Range(0, 16).Select(i => $"value{i:00};")) + "end";
             WriteNewLog(Path.Combine(workDir, "NEUR0001.DF1"), (Ms(10, 0, 0, 0), LogRecordFormats.TextRecord, Text(text)));
             WriteNewLog(Path.Combine(workDir, "NEUR0002.DF1"), (Ms(10, 0, 1, 0), LogRecordFormats.ShutdownRecord, new byte[0]));
 
@@ -117,10 +118,49 @@ namespace Event_File_Reader_7_2.Tests
 
             Assert.Equal(new[]
             {
-                "1 Mode change 10:00:00:000", "2 File started 10:00:02:000", "2.1 ...Continued 10:00:02:000", "3 Free text 10:00:03:000",
-                "4 File started 10:00:00:000", "4.1 ...Continued 10:00:00:000", "5 Mode change 10:00:00:000", "6 Free text 10:00:01:000",
+                "1 Mode change 10:00:00:000", "2 File started 10:00:00:000", "2.1 ...Continued 10:00:00:000", "3 Mode change 10:00:00:000",
+                "4 Free text 10:00:01:000", "5 File started 10:00:02:000", "5.1 ...Continued 10:00:02:000", "6 Free text 10:00:03:000",
                 "7 Mode change 10:00:04:000"
             }, Order("Events.DF1", "NEUR0001.DF1", "NEUR0002.DF1", "out.CSV"));
+
+            // Recording parameters with no later "File started" stay where they are.
+            WriteNewLog(Path.Combine(workDir, "Events.DF1"), (Ms(10, 0, 5, 0), LogRecordFormats.RecordingParamsRecord, new byte[] { 2, 1, 195, 0, 0, 0, 0xff, 0xff, 0xff, 0xff, 0xff, 0xff, 0, 0, 0xff, 0xff }));
+            File.Delete(Path.Combine(workDir, "out.CSV"));
+
+            Assert.Equal(new[]
+            {
+                "1 File started 10:00:00:000", "1.1 ...Continued 10:00:00:000", "2 Mode change 10:00:00:000", "3 Free text 10:00:01:000",
+                "4 Recording parameters 10:00:05:000"
+            }, Order("Events.DF1", "NEUR0001.DF1", "out.CSV"));
+
+            // An event log on its own.
+            File.Delete(Path.Combine(workDir, "out.CSV"));
+            Assert.Equal(new[] { "1 Recording parameters 10:00:05:000" }, Order("Events.DF1", "out.CSV"));
+        }
+
+        [Fact]
+        public void ContinuationsJoinTheirParentInPlaceAndAreDroppedWithoutOne()
+        {
+            WriteSettings();
+            WriteOldLog(Path.Combine(workDir, "TEST.NLE"),
+                (Ms(10, 0, 0, 0), 0, LogRecordFormats.ContinuationRecord, "orphan"),
+                (Ms(10, 0, 1, 0), 0, LogRecordFormats.TextRecord, "Hello"));
+
+            Assert.Equal(new[] { "0,10:00:01:000,36001000,Logger,Free text,Hello" }, Export("TEST.NLE", "out.CSV").Skip(2).Select(l => l.TrimEnd()));
+
+            string text = string.Concat(Enumerable.Range(0, 14).Select(i => $"value{i:00};"));
+            WriteNewLog(Path.Combine(workDir, "NEUR0001.DF1"),
+                (Ms(10, 0, 0, 0), LogRecordFormats.ContinuationRecord, Text("orphan")),
+                (Ms(10, 0, 1, 0), LogRecordFormats.TextRecord, Text("first;")),
+                (Ms(10, 0, 2, 0), LogRecordFormats.ShutdownRecord, new byte[0]),
+                (Ms(10, 0, 3, 0), LogRecordFormats.ContinuationRecord, Text(text)));
+
+            Assert.Equal(new[]
+            {
+                "1,10:00:01:000,36001000,Logger,Free text,first;" + text.Substring(0, 88),
+                "1.1,10:00:01:000,36001000,Logger,...Continued," + text.Substring(88),
+                "2,10:00:02:000,36002000,Logger,Automatic shutdown,Logger was automatically shut down."
+            }, Export("NEUR0001.DF1", "new.CSV").Skip(2));
         }
 
         [Fact]
@@ -135,6 +175,33 @@ namespace Event_File_Reader_7_2.Tests
 
             Assert.Equal((int)ErrorStatus.InputFileNotFound, code);
             Assert.Contains("Error: Failed to parse file.", output);
+
+            // A file set must share its prefix and have eight-character names.
+            foreach (var names in new[] { new[] { "ABCD0001.DF1", "NEUR0002.DF1" }, new[] { "NEU1.DF1", "NEU2.DF1" } })
+            {
+                WriteNewLog(Path.Combine(workDir, names[0]), (Ms(10, 0, 1, 0), LogRecordFormats.TextRecord, Text("one")));
+                WriteNewLog(Path.Combine(workDir, names[1]), (Ms(10, 0, 2, 0), LogRecordFormats.TextRecord, Text("two")));
+                Assert.Equal((int)ErrorStatus.InvalidFileCollection, Run(programDir, workDir, "", names[0], names[1], "out.CSV").code);
+            }
+        }
+
+        [Fact]
+        public void IsolatedWarningsBecomeInformationWithTheirTimesKeptAndALoneErrorStaysAnError()
+        {
+            WriteSettings();
+            WriteOldLog(Path.Combine(workDir, "TEST.NLE"),
+                (Ms(10, 0, 5, 0), 0, LogRecordFormats.WarningRecord, null),
+                (Ms(10, 0, 3, 0), 0, LogRecordFormats.WarningRecord, null));
+
+            Assert.Equal(new[]
+            {
+                "0,10:00:05:000,36005000,Logger,Information,Data buffer is nearly full",
+                "1,10:00:03:000,36003000,Logger,Information,Data buffer is nearly full"
+            }, Export("TEST.NLE", "out.CSV").Skip(2));
+
+            WriteOldLog(Path.Combine(workDir, "ERROR.NLE"), (Ms(10, 0, 5, 0), 1, LogRecordFormats.ErrorRecord, null));
+
+            Assert.Equal(new[] { "0,10:00:05:000,36005000,Logger,Error,Dropped block (type 1)" }, Export("ERROR.NLE", "error.CSV").Skip(2));
         }
 
         [Fact]

@@ -59,6 +59,7 @@ namespace Event_File_Reader_7_2.Tests
             DllInterfaceFunctions.GetNumberOfRecords(ref count);
             Assert.Equal(new[] { "File started", "...Continued", "Free text", "Automatic shutdown" }, Enumerable.Range(0, count).Select(i => Record(i)[1]));
             Assert.Equal("2", Record(2)[0]);
+            Assert.Equal((int)ErrorStatus.InputFileNotFound, DllInterfaceFunctions.LoadFiles(new[] { Path.Combine(workDir, "NOPE.DF1") }));
 
             Assert.Equal(1000000, DllInterfaceFunctions.OneMillion());
             Assert.Equal(42, DllInterfaceFunctions.Multiply(6, 7));
