@@ -19,30 +19,26 @@ namespace Event_File_Reader_7_2
         /// </summary>
         public static List<int> FindSubarray(this byte[] x, byte[] y)
         {
-            // Matches sharing bytes are not all found: i advances past each matched byte and again
-            // in the for step, so the scan resumes one byte after the match.
+            // Every start position is tried, the last one included, so matches that follow each
+            // other or begin inside a failed partial match are all found.
             int len = y.Length;
             List<int> firstMatchByteIndex = new List<int>(x.Length);
-            // The strict bound skips a match ending on the last byte of x; an empty y makes j ==
-            // len at once and reports each index.
-            for (int i = 0; i < x.Length - len; i++)
+            // An empty y makes j == len at once and reports each index.
+            for (int i = 0; i <= x.Length - len; i++)
             {
                 int j = 0;
                 while (j < len)
                 {
 
-                    if (x[i] != y[j])
+                    if (x[i + j] != y[j])
                     {
                         break;
                     }
                     j++;
-                    // Inside a partial match i stays advanced after the break, so bytes inside a
-                    // failed prefix are never tried as a start.
-                    i++;//the maximum that I expect to see this grow is to 3 for the purposes of IrLED and LED detection
                 }
                 if (j == len)
                 {
-                    firstMatchByteIndex.Add(i - len);
+                    firstMatchByteIndex.Add(i);
                 }
             }
             return firstMatchByteIndex;

@@ -89,9 +89,9 @@ namespace Event_File_Reader_7_2
                             // its display on its own.
                             return "";
                         case SystemZone.SwVersion:
-                            // Stored as thousandths and padded on the right to at least four
-                            // characters, e.g. 1200 becomes "1.2" and then "1.20".
-                            return (Convert.ToString((decimal)value / 1000)).PadRight(4, '0');
+                            // Stored as thousandths and shown with at least two decimals, e.g.
+                            // 1200 becomes "1.20" and 2000 becomes "2.00".
+                            return ((decimal)value / 1000).ToString("0.00#");
                         case SystemZone.ModuleId:
                             // Padded on the left to two digits, so 7 shows as "07". Longer numbers
                             // are left unchanged.
@@ -998,7 +998,7 @@ namespace Event_File_Reader_7_2
                     }
                     else
                     {
-                        return "Channel " + Convert.ToString(index);
+                        return "Channel " + Convert.ToString((int)index);
                     }
 
                 default:
@@ -1052,9 +1052,10 @@ namespace Event_File_Reader_7_2
                     switch (stimZone)
                     {
                         case StimZone.ClockPeriod:
+                            // The timer period, scaled by one million in GetReadableValue.
+                            return "us";
                         case StimZone.DacResolution:
-                            // Unit paired with the division by one million in GetReadableValue for
-                            // both stimulator values.
+                            // Unit paired with the division by one million in GetReadableValue.
                             return "uV";
                         case StimZone.ImpedanceResult:
                             return "kOhms";
@@ -1069,13 +1070,13 @@ namespace Event_File_Reader_7_2
                     switch (dStreamZone)
                     {
                         case DStreamZone.AdcPeriod:
-                            // Goes with the scaled sampling period calculated in GetReadableValue.
+                        case DStreamZone.MonitorAdcPeriod:
+                            // Goes with the scaled sampling periods calculated in GetReadableValue.
                             return "us";
                         case DStreamZone.AdcResolution:
                         case DStreamZone.SettleThresholdLow:
                         case DStreamZone.SettleThresholdHigh:
                         case DStreamZone.SettleTime:
-                        case DStreamZone.MonitorAdcPeriod:
                             return "uV";
                         case DStreamZone.SettleTimerResolution:
                             return "nV";

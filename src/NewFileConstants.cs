@@ -52,7 +52,7 @@ namespace Event_File_Reader_7_2
         /// <summary>
         /// Length in bytes of the time stamp parameter within the block file's header
         /// </summary>
-        internal const int TimeStampNumBytes = 4;
+        internal const int TimeStampNumBytes = 8;
         /// <summary>
         /// Location of the partition information parameter within the block file's header
         /// </summary>

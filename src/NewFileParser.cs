@@ -116,8 +116,16 @@ namespace Event_File_Reader_7_2
             List<int> indicesFound = new List<int>();
 
             // The marker is the four-byte pattern 0x59595959, so the byte order does not matter. A
-            // data byte sequence that matches the pattern is also reported as a record start.
+            // match inside the bytes of the record before it, such as a text ending in 'Y' just
+            // before the next marker, is data and not a record start, so it is dropped.
             indicesFound = EventData.ToArray().FindSubarray(BitConverter.GetBytes(0x59595959));
+            int recordEnd = 0;
+            indicesFound = indicesFound.FindAll(i =>
+            {
+                if (i < recordEnd) return false;
+                recordEnd = i + BitConverter.ToUInt16(EventData, i + 4);
+                return true;
+            });
 
             return indicesFound;
 
@@ -454,8 +462,8 @@ namespace Event_File_Reader_7_2
                         char endTypeRealtime = (char)details[3];
 
                         string modeString = "";
-                        // A change in file mode is reported first. The realtime change only
-                        // appends " and " with no text after it.
+                        // A change in file mode is reported first, then any change in the
+                        // recording state.
                         if (endTypeFile != startTypeFile)
                         {
                             Modes mode = (Modes)endTypeFile;
@@ -476,7 +484,7 @@ namespace Event_File_Reader_7_2
                             string recordingStatusString = "Entered " + modeString + " mode";
                             if (endTypeRealtime != startTypeRealtime)
                             {
-                                recordingStatusString += " and ";
+                                recordingStatusString += " and " + (((endTypeRealtime & 0x02) >> 1 != 0) ? "started recording" : "stopped recording");
                             }
                             return recordingStatusString;
                         }
@@ -559,7 +567,7 @@ namespace Event_File_Reader_7_2
 
                 case LogRecordFormats.GpsTimeRecord:
 
-                    int terminatorIndex = Array.IndexOf(details, 0x00);
+                    int terminatorIndex = Array.IndexOf(details, (byte)0x00);
                     if(terminatorIndex >= 0)
                     {
                         details = details.SubArray(0, terminatorIndex);
@@ -575,9 +583,8 @@ namespace Event_File_Reader_7_2
                         uint deviceId = BitConverter.ToUInt32(details, 0x04);
                         DeviceIdConstant deviceType = (DeviceIdConstant)(int)BitConverter.ToUInt32(details, 0x08);
                         uint hwVersion = BitConverter.ToUInt32(details, 0x0C);
-                        // The headstage is read from 0x0C, the same offset as the hardware
-                        // version.
-                        uint headstage = BitConverter.ToUInt32(details, 0x0C); ;
+                        // The headstage follows the hardware version, as in GetLoggerType.
+                        uint headstage = BitConverter.ToUInt32(details, 0x10);
 
                         string loggerType = GenerateLoggerTypeString(deviceType, hwVersion, headstage);
 

@@ -224,8 +224,7 @@ namespace Event_File_Reader_7_2
                     string modeTransition = "";
                     // The parameters hold the recorded previous and current modes and the payload
                     // holds the logger's own status bytes; a mismatch in the first pair reports a
-                    // mode entry, otherwise a mismatch in the second reports a recording start or
-                    // stop.
+                    // mode entry, and a mismatch in the second reports a recording start or stop.
                     if (previousMode != previousRecordingStatus)
                     {
                         switch ((Modes)previousMode)
@@ -241,7 +240,7 @@ namespace Event_File_Reader_7_2
                                 break;
                         };
                         string transitionDetails = "Entered " + modeTransition + " mode";
-                        if (currentMode != currentRecordingStatus) transitionDetails += " and ";
+                        if (currentMode != currentRecordingStatus) transitionDetails += " and " + (((currentMode & 0x2) >> 1 == 1) ? "started recording" : "stopped recording");
                         return transitionDetails;
                     }
                     else if (currentMode != currentRecordingStatus)
@@ -443,25 +442,19 @@ namespace Event_File_Reader_7_2
                             if (typeEnum == LogRecordFormats.PulseIRecord)
                             {
                                 uint pulseTime = (uint)headerBufferValue32;
-                                // Timestamps at or above 1382400000 are wrapped down by 2912567296
-                                // until below that bound; for example 1400000000 becomes a
-                                // negative offset that wraps as uint to 2781999... and the loop
-                                // repeats until the value falls under the bound.
+                                // Timestamps at or above one day (1382400000 sixteenths of a ms)
+                                // are brought back into the day, so 1400000000 becomes 17600000.
                                 while (pulseTime >= 1382400000)
                                 {
-                                    pulseTime -= 2912567296;
+                                    pulseTime -= 1382400000;
                                 }
 
                                 thisRecordInfo.TimeMsFromMidnight = pulseTime;
                                 thisRecordInfo.TimeStamp = DateTimeConversion.ConvertTime(pulseTime, true);
                             }
-                            else
-                            {
-                                // For transceiver-timed records other than digital-input pulses,
-                                // the timestamp comes from the payload; this only changes the
-                                // value used below when it becomes 0xffffffff.
-                                headerBufferValue32 = BitConverter.ToUInt64(payloadByteArray2, 0);
-                            }
+                            // Other transceiver-timed records with a valid header timestamp
+                            // take it below, as logger records do; only 0xffffffff sends them to
+                            // the payload time.
                             thisRecordInfo.TimeSource = "Transceiver";
                         }
                     }
@@ -502,7 +495,7 @@ namespace Event_File_Reader_7_2
                         uint loggerTime = (uint)headerBufferValue32;
                         while (loggerTime >= 1382400000)
                         {
-                            loggerTime -= 2912567296;
+                            loggerTime -= 1382400000;
                         }
                         thisRecordInfo.TimeStamp = DateTimeConversion.ConvertTime(loggerTime, true);
                         // The logger clock counts in sixteenths of a millisecond, so 16000 ticks

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -136,6 +137,45 @@ namespace Event_File_Reader_7_2.Tests
             // An event log on its own.
             File.Delete(Path.Combine(workDir, "out.CSV"));
             Assert.Equal(new[] { "1 Recording parameters 10:00:05:000" }, Order("Events.DF1", "out.CSV"));
+        }
+
+        [Fact]
+        public void OldLogRecordsDecodeChannelsNextDayTimesDigitalOutTimesAndBothModeChanges()
+        {
+            WriteSettings();
+            WriteOldLog(Path.Combine(workDir, "TEST.NLE"),
+                (Ms(10, 0, 0, 500), 0x0507, LogRecordFormats.ParamChangeRecord, "\u0005"),
+                (Ms(10, 0, 7, 0), 0x0100, LogRecordFormats.PulseORecord, null),
+                (Ms(10, 0, 8, 0), 0x0202, LogRecordFormats.ModeChangeRecord, "\u0003\u0000"),
+                (Ms(34, 0, 9, 0), 0, LogRecordFormats.TextRecord, "next day"));
+
+            Assert.Equal(new[]
+            {
+                "0,10:00:00:500,36000500,Logger,Parameter change,Channel 5 = Disabled",
+                "1,10:00:07:000,36007000,Transceiver,Digital out,Digital out rising edge.",
+                "2,10:00:08:000,36008000,Logger,Mode change,Entered baseline mode and started recording",
+                "3,10:00:09:000,36009000,Logger,Free text,next day"
+            }, Export("TEST.NLE", "out.CSV").Skip(2));
+        }
+
+        [Fact]
+        public void NewLogRecordsDecodeATextEndingInYTheStartupHeadstageAndTheFirmwareVersion()
+        {
+            WriteSettings();
+            WriteNewLog(Path.Combine(workDir, "NEUR0001.DF1"),
+                (Ms(10, 0, 1, 0), LogRecordFormats.TextRecord, Text("GOOD DAY")),
+                (Ms(10, 0, 2, 0), LogRecordFormats.TextRecord, Text("after")),
+                (Ms(10, 0, 5, 0), LogRecordFormats.StartupRecord, new uint[] { 433, 2, 12345680, 0, 13, 7, 3, 9 }.SelectMany(BitConverter.GetBytes).ToArray()),
+                (Ms(10, 0, 6, 0), LogRecordFormats.RecordingParamsRecord, new byte[] { 0, 1 }.Concat(BitConverter.GetBytes(2000u)).Concat(new byte[] { 0xff, 0xff, 0xff, 0xff, 0xff, 0xff, 0, 0, 0xff, 0xff }).ToArray()));
+
+            Assert.Equal(new[]
+            {
+                "1,10:00:01:000,36001000,Logger,Free text,GOOD DAY",
+                "2,10:00:02:000,36002000,Logger,Free text,after",
+                "3,10:00:05:000,36005000,None,Startup,Communication Frequency = 433 Hz; Communication Range = Standard Range; Logger Type = SpikeLog64;",
+                "3.1,10:00:05:000,36005000,None,...Continued, SW version = 7; Module ID = 3; Last file written = 9",
+                "4,10:00:06:000,36006000,Logger,Recording parameters,Firmware Version = 2.00; "
+            }, Export("NEUR0001.DF1", "out.CSV").Skip(2));
         }
 
         [Fact]
