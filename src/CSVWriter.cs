@@ -81,7 +81,8 @@ namespace Event_File_Reader_7_2
             }
             catch (UnauthorizedAccessException)
             {
-                FileAttributes fileAttributes = new FileInfo(fullFilePath).Attributes;
+                // A file that does not exist yet has no attributes to report.
+                FileAttributes fileAttributes = File.Exists(fullFilePath) ? new FileInfo(fullFilePath).Attributes : FileAttributes.Normal;
                 if (programRunType == ProgramRunType.CommandLine)
                 {
                     Console.WriteLine("UnAuthorizedAccessException: Unable to access file.");
@@ -142,9 +143,8 @@ namespace Event_File_Reader_7_2
             return stringToWrite;
         }
         /// <summary>
-        /// Fields are inserted as they are, without quoting, and numbers use the current culture.
-        /// For example, 1234.5 ms may appear as 1234,5, which splits into two columns with the
-        /// comma delimiter.
+        /// Numbers use the current culture, so 1234.5 ms may appear as 1234,5; a field that holds
+        /// the delimiter is quoted by QuoteField, so it stays one column.
         /// </summary>
         private static string AssembleRowToWrite(Delimiter delimiter, EventRecord eventRecord, string details)
         {
@@ -153,25 +153,39 @@ namespace Event_File_Reader_7_2
             {
                 case Delimiter.Tab:
                     stringToWrite = string.Format("{0}\t{1}\t{2}\t{3}\t{4}\t{5}",
-                                    eventRecord.EventNumber,
-                                    eventRecord.TimeStamp,
-                                    eventRecord.TimeMsFromMidnight,
-                                    eventRecord.TimeSource,
-                                    eventRecord.EventType,
-                                    details);
+                                    QuoteField(eventRecord.EventNumber, '\t'),
+                                    QuoteField(eventRecord.TimeStamp, '\t'),
+                                    QuoteField(eventRecord.TimeMsFromMidnight, '\t'),
+                                    QuoteField(eventRecord.TimeSource, '\t'),
+                                    QuoteField(eventRecord.EventType, '\t'),
+                                    QuoteField(details, '\t'));
                     break;
                 case Delimiter.Comma:
                 default:
                     stringToWrite = string.Format("{0},{1},{2},{3},{4},{5}",
-                                    eventRecord.EventNumber,
-                                    eventRecord.TimeStamp,
-                                    eventRecord.TimeMsFromMidnight,
-                                    eventRecord.TimeSource,
-                                    eventRecord.EventType,
-                                    details);
+                                    QuoteField(eventRecord.EventNumber, ','),
+                                    QuoteField(eventRecord.TimeStamp, ','),
+                                    QuoteField(eventRecord.TimeMsFromMidnight, ','),
+                                    QuoteField(eventRecord.TimeSource, ','),
+                                    QuoteField(eventRecord.EventType, ','),
+                                    QuoteField(details, ','));
                     break;
             }
             return stringToWrite;
+        }
+
+        /// <summary>
+        /// A field that holds the delimiter, a quote or a line break is put in quotes, with its own
+        /// quotes doubled, so the row keeps its columns; any other field is written as it is.
+        /// </summary>
+        private static string QuoteField(object field, char delimiter)
+        {
+            string text = Convert.ToString(field);
+            if (text.IndexOfAny(new char[] { delimiter, '"', '\r', '\n' }) < 0)
+            {
+                return text;
+            }
+            return "\"" + text.Replace("\"", "\"\"") + "\"";
         }
 
     }

@@ -217,6 +217,10 @@ namespace Event_File_Reader_7_2
                 return (int)ErrorStatus.InvalidRecordRequest;
             }
             EventRecordSet eventRecordSet = EventRecordSet.GetInstance;
+            if (eventRecordSet.EventRecords == null)
+            {
+                return (int)ErrorStatus.ReferenceToUnloadedFile;
+            }
 
             // With Count 101 (header plus 100 events), valid indexes are 0 to 99.
             if (index >= (eventRecordSet.EventRecords.Count - 1))
@@ -376,8 +380,7 @@ namespace Event_File_Reader_7_2
                     string descriptor = term.Split('=')[0].TrimEnd();
                     string termVal = term.Split('=')[1].TrimStart();
                     // These two are compared case-sensitively, unlike the rest. An unlisted
-                    // descriptor still stores its value and uses a slot pair, leaving the code
-                    // slot as the caller passed it.
+                    // descriptor is skipped, as in the old format.
                     if (descriptor.Equals("Date") || descriptor.Equals("Logger type"))
                         continue;
                     else if (descriptor.Equals("File index", StringComparison.InvariantCultureIgnoreCase))
@@ -436,6 +439,8 @@ namespace Event_File_Reader_7_2
                     {
                         values[position] = (float)FileEventTimeFlags.GyroSaturation;
                     }
+                    else
+                        continue;
 
                     // Units are dropped, so "250 Hz" gives 250.
                     var valRead = GetValueFromString(termVal);

@@ -220,9 +220,6 @@ namespace Event_File_Reader_7_2
 
         public void EventRecordSet_FileLoaded(object sender, FileLoadedEventArgs e)
         {
-            // MessageBox.Show is modal, so the thread raising FileLoaded waits here until the box
-            // is closed.
-            MessageBox.Show("Inside File loaded event");
             FileIndex = e.number;
             WriteFileIndex();
         }
@@ -384,8 +381,7 @@ namespace Event_File_Reader_7_2
                     string descriptor = term.Split('=')[0].TrimEnd();
                     string termVal = term.Split('=')[1].TrimStart();
                     // These two are compared case-sensitively, unlike the rest. An unlisted
-                    // descriptor still stores its value and uses a pair, leaving its code slot at
-                    // 0.
+                    // descriptor is skipped, as in the old format.
                     if (descriptor.Equals("Date") || descriptor.Equals("Logger type"))
                         continue;
                     else if (descriptor.Equals("File index", StringComparison.InvariantCultureIgnoreCase))
@@ -444,6 +440,8 @@ namespace Event_File_Reader_7_2
                     {
                         values[position] = (float)FileEventTimeFlags.GyroSaturation;
                     }
+                    else
+                        continue;
 
                     // Takes the first number in the value and drops units, so "250 Hz" gives 250.
                     var valRead = DllInterfaceFunctions.GetValueFromString(termVal);

@@ -577,10 +577,9 @@ namespace Event_File_Reader_7_2 {
 
 
 		/// <summary>
-		/// Shows a message box before raising FileLoaded, so it blocks until the user closes it.
+		/// Raises FileLoaded with the number of the file loaded.
 		/// </summary>
 		private void OnUpdateFile(int x) {
-			MessageBox.Show("InsideOnUpdateFile");
 			FileLoaded?.Invoke(this, new FileLoadedEventArgs(x));
 		}
 

@@ -42,8 +42,7 @@ namespace Event_File_Reader_7_2
             this.tableLayoutPanel1.BorderStyle = BorderStyle.FixedSingle;
             this.tlp_TitleTtlOptions.BorderStyle = BorderStyle.FixedSingle;
             this.ErrorCodeClass = new ErrorCodeClass();
-            // Export stays disabled until a load has started, which is when ProcessAndDisplay
-            // assigns EventRecordSet.
+            // Export stays disabled until a load has ended; ProcessAndDisplay enables it then.
             this.btn_SaveToCSV.Enabled = false;
             // The settings file is always looked up beside the executable, whatever the working
             // directory.
@@ -75,6 +74,7 @@ namespace Event_File_Reader_7_2
                     return;
                 }
                 this.EventDisplaySettings.CreateDefaultSettingsFile(fullFilename);
+                this.EventDisplaySettings.ReadSettingsFromFile(fullFilename);
             }
 
             // The combo boxes need their data source before InitializeUISettings selects a
@@ -97,10 +97,9 @@ namespace Event_File_Reader_7_2
                         return;
                     }
                 }
-                // ProcessAndDisplay is not awaited and returns at its first await. Export is
-                // therefore enabled while extraction is still running on the worker task.
+                // ProcessAndDisplay is not awaited and returns at its first await; it enables
+                // export once extraction has ended.
                 this.ProcessAndDisplay();
-                this.btn_SaveToCSV.Enabled = true;
             }
         }
 
@@ -270,6 +269,7 @@ namespace Event_File_Reader_7_2
                 // The full record list is passed together with the current display settings.
                 CSVWriter.WriteToCSVFile(saveDialog.FileName, this.EventRecordSet.EventRecords, this.EventDisplaySettings, ProgramRunType.GUI, this.ErrorCodeClass, delimiter);
             }
+            saveDialog.Dispose();
         }
         /// <summary>
         /// Loads the files from the user dialog box, sets default settings and calls <see cref="ProcessAndDisplay"/>.
@@ -289,6 +289,8 @@ namespace Event_File_Reader_7_2
             {
                 this.Cursor = Cursors.WaitCursor;
                 this.FileList = fileSelection.FileNames.ToList();
+                // Only the names are needed, and the returns below skip the Dispose at the end.
+                fileSelection.Dispose();
 
                 // The settings file is checked again on each load, since it may have been removed
                 // after startup.
@@ -346,9 +348,8 @@ namespace Event_File_Reader_7_2
                         return;
                 }
 
-                // The cursor is reset and export enabled as soon as the worker task has started.
+                // The cursor is reset as soon as the worker task has started.
                 this.ProcessAndDisplay();
-                this.btn_SaveToCSV.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
             fileSelection.Dispose();
@@ -410,9 +411,10 @@ namespace Event_File_Reader_7_2
 
             //The FileCollection method will be called in the EventRecordSet to poplate the EventRecords.
             this.btn_Load.Enabled = false;
+            this.btn_SaveToCSV.Enabled = false;
             // ExtractEvents runs on a thread-pool thread and reports to ProgressForm from there.
-            // Load stays disabled meanwhile, so a second extraction cannot start on the same
-            // record set.
+            // Load and export stay disabled meanwhile, so a second extraction cannot start on the
+            // same record set and the records are not written while they are being filled.
             Task t = new Task(() =>
             {
                 this.EventRecordSet.ExtractEvents(this.FileList, ProgramRunType.GUI, this.ErrorCodeClass, this.Token, null, this.ProgressForm);
@@ -429,7 +431,15 @@ namespace Event_File_Reader_7_2
             catch (OperationCanceledException)
             {
             }
+            catch (Exception exception)
+            {
+                // A load that fails is reported, then ends as a cancelled one does.
+                MessageBox.Show("The files could not be loaded: " + exception.Message, "Load failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                this.Source.Cancel();
+            }
             this.btn_Load.Enabled = true;
+            // Export needs records, which a first load that was cancelled or failed leaves unset.
+            this.btn_SaveToCSV.Enabled = this.EventRecordSet.EventRecords != null;
 
             // On cancel, the grid, counts and title keep their previous content.
             if (this.Token.IsCancellationRequested)
@@ -708,7 +718,8 @@ namespace Event_File_Reader_7_2
 
             // The 1x1 bitmap only supplies a Graphics to measure with, and the text is measured in
             // Control.DefaultFont.
-            using (Graphics g = Graphics.FromImage(new Bitmap(1, 1)))
+            using (Bitmap bitmap = new Bitmap(1, 1))
+            using (Graphics g = Graphics.FromImage(bitmap))
             {
                 sizef = g.MeasureString(this.EventRecordSet.EventRecords[recordIndexMaxString].Details, Control.DefaultFont);
             }
@@ -785,6 +796,8 @@ namespace Event_File_Reader_7_2
             // its check state, so both sorts must keep the same keys and comparer.
             Array.Sort(eventEventArray);
 
+            // A second call, after the settings file is created again, replaces the items.
+            this.checkedListBox1.Items.Clear();
             for (int countItems = 0; countItems < eventEventArray.Length; countItems++)
             {
                 // Items are added without a count, and CountOccurenceOfEachEvent appends it after

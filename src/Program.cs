@@ -222,7 +222,8 @@ namespace Event_File_Reader_7_2
 
         /// <summary>
         /// Asks until the reply is exactly "y" or "n". The match is case-sensitive and untrimmed,
-        /// so "Y" or "y " asks again. Returns false after printing responseMessage on n.
+        /// so "Y" or "y " asks again. Returns false after printing responseMessage on n, and
+        /// when standard input has ended, which counts as n.
         /// </summary>
         private static bool AskUserInput(string questionForUser, string responseMessage)
         {
@@ -230,7 +231,7 @@ namespace Event_File_Reader_7_2
             do
             {
                 Console.WriteLine(questionForUser);
-                userResp = Console.ReadLine();
+                userResp = Console.ReadLine() ?? "n";
 
             } while (!userResp.Equals("y") && !userResp.Equals("n"));
 

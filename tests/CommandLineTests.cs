@@ -44,6 +44,10 @@ namespace Event_File_Reader_7_2.Tests
                 "3,10:00:03:000,36003000,Logger,Information,Data buffer is nearly full",
                 "4,10:00:04:000,36004000,Logger,Automatic shutdown,Logger was automatically shut down."
             }, lines.Skip(2).Select(l => l.TrimEnd()));
+
+            // A field holding the delimiter is quoted.
+            WriteOldLog(Path.Combine(workDir, "COMMA.NLE"), (Ms(10, 0, 1, 0), 0, LogRecordFormats.TextRecord, "Hi, all!"));
+            Assert.Equal("0,10:00:01:000,36001000,Logger,Free text,\"Hi, all!\"", Export("COMMA.NLE", "comma.CSV")[2]);
         }
 
         [Fact]
@@ -254,6 +258,11 @@ namespace Event_File_Reader_7_2.Tests
             Assert.Contains("No settings file created. CSV file not created.", output);
             Assert.False(File.Exists(Path.Combine(programDir, "Settings.ini")));
             Assert.False(File.Exists(Path.Combine(workDir, "out.CSV")));
+
+            // Standard input that ends without an answer counts as n.
+            (code, output) = Run(programDir, workDir, "", "TEST.NLE", "out.CSV");
+            Assert.Equal(0, code);
+            Assert.Contains("No settings file created. CSV file not created.", output);
 
             (code, output) = Run(programDir, workDir, "maybe\ny\n", "TEST.NLE", "out.CSV");
             Assert.Equal(0, code);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using Xunit;
 using static Event_File_Reader_7_2.Tests.LogFiles;
@@ -82,6 +83,10 @@ namespace Event_File_Reader_7_2.Tests
         [Fact]
         public void GetIndexedRecordRejectsAWrongBufferAndAnIndexOutOfRange()
         {
+            // As in a new process, before any load.
+            typeof(EventRecordSet).GetProperty("EventRecords", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(EventRecordSet.GetInstance, null);
+            Assert.Equal((int)ErrorStatus.ReferenceToUnloadedFile, DllInterfaceFunctions.GetIndexedRecord(0, new string[6]));
+
             DllInterfaceFunctions.LoadFiles(new[] { WriteOldSample(workDir) });
 
             Assert.Equal((int)ErrorStatus.IncorrectBufferSize, DllInterfaceFunctions.GetIndexedRecord(0, new string[5]));
@@ -113,6 +118,11 @@ namespace Event_File_Reader_7_2.Tests
             Assert.Equal(new[] { 1f, 1f, 3f, 32f, 4f, 0.195f, 0f }, FileEventValues().Take(7));
 
             DllInterfaceFunctions.LoadFiles(WriteNewSample(workDir));
+            Assert.Equal(new[] { 1f, 1f, 2f, 16f, 3f, 32f, 4f, 0.195f, 0f }, FileEventValues().Take(9));
+
+            // A setting with no code, here the firmware version, takes no pair.
+            byte[] fileStarted = FileStarted(1).Take(8).Concat(new byte[] { 0, 1 }).Concat(BitConverter.GetBytes(1200u)).Concat(FileStarted(1).Skip(8)).ToArray();
+            DllInterfaceFunctions.LoadFiles(new[] { WriteNewLog(Path.Combine(workDir, "NEUR0001.DF1"), (Ms(10, 0, 0, 0), LogRecordFormats.NewFileRecord, fileStarted)) });
             Assert.Equal(new[] { 1f, 1f, 2f, 16f, 3f, 32f, 4f, 0.195f, 0f }, FileEventValues().Take(9));
         }
 

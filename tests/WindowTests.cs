@@ -239,15 +239,56 @@ namespace Event_File_Reader_7_2.Tests
                 typeof(Form1).GetProperty("fileCollection", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, collection);
                 typeof(Form1).GetProperty("FileList", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, collection.FilesToRead);
                 var load = (Task)Call(form, "ProcessAndDisplay");
+                // No export while the records are being filled.
+                Assert.False(Get<Button>(form, "btn_SaveToCSV").Enabled);
                 Get<ProgressForm>(form, "ProgressForm").btn_Cancel.PerformClick();
                 Pump(() => load.IsCompleted);
 
                 Assert.Equal(TaskStatus.RanToCompletion, load.Status);
                 Assert.True(Get<Button>(form, "btn_Load").Enabled);
+                Assert.True(Get<Button>(form, "btn_SaveToCSV").Enabled);
                 Assert.True(Get<ProgressForm>(form, "ProgressForm").IsDisposed);
                 Assert.Equal(title, form.Text);
                 Assert.Equal(5, Rows(form).Count);
                 Assert.StartsWith("General information", Get<Label>(form, "lbl_Header").Text);
+            });
+        }
+
+        [Fact]
+        public void AFailedLoadIsReportedAndKeepsThePreviousView()
+        {
+            // A "File started" record cut short after two bytes.
+            string broken = WriteNewLog(Path.Combine(workDir, "NEUR0001.DF1"), (Ms(10, 0, 0, 0), LogRecordFormats.NewFileRecord, new byte[] { 1, 0 }));
+            OnUiThread(() =>
+            {
+                var form = OpenWith(WriteOldSample(workDir));
+
+                // What btn_Load_Click does with the file the open dialog returns.
+                var collection = new NewFileCollection();
+                collection.SetUpFileCollection(new[] { broken }, ProgramRunType.GUI);
+                typeof(Form1).GetProperty("fileCollection", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, collection);
+                typeof(Form1).GetProperty("FileList", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, collection.FilesToRead);
+                string caption = null;
+                // Presses OK on the message box, as the user does.
+                var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                timer.Tick += (sender, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                    if (box != null)
+                    {
+                        caption = box.Text;
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                var load = (Task)Call(form, "ProcessAndDisplay");
+                Pump(() => load.IsCompleted);
+                timer.Dispose();
+
+                Assert.Equal("Load failed", caption);
+                Assert.True(Get<Button>(form, "btn_Load").Enabled);
+                Assert.True(Get<ProgressForm>(form, "ProgressForm").IsDisposed);
+                Assert.Equal(5, Rows(form).Count);
             });
         }
     }
