@@ -17,13 +17,12 @@ namespace Event_File_Reader_7_2
             // milliseconds. Example: 921600000 / 16 = 57600000 ms gives "16:00:00", or
             // "16:00:00:000" with milliseconds. Hours are not wrapped at 24.
             timestamp = timestamp / 16;
-            uint FatMS = timestamp / 1000;
-            uint FatSec = FatMS / 60;
-            uint FatMinutes = FatSec / 60;
+            uint totalSeconds = timestamp / 1000;
+            uint totalMinutes = totalSeconds / 60;
+            uint totalHours = totalMinutes / 60;
             uint remainderMS = timestamp % 1000;
-            uint remainderSec = FatMS % 60;
-            uint remainderMinutes = FatSec % 60;
-            uint remainderHours = FatMinutes;
+            uint remainderSec = totalSeconds % 60;
+            uint remainderMinutes = totalMinutes % 60;
 
             String msText = Convert.ToString(remainderMS);
             msText = msText.PadLeft(3, '0');
@@ -31,7 +30,7 @@ namespace Event_File_Reader_7_2
             secText = secText.PadLeft(2, '0');
             String minText = Convert.ToString(remainderMinutes);
             minText = minText.PadLeft(2, '0');
-            String hourText = Convert.ToString(remainderHours);
+            String hourText = Convert.ToString(totalHours);
             hourText = hourText.PadLeft(2, '0');
 
             string result = hourText + ":" + minText + ":" + secText;

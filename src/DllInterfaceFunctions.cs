@@ -300,9 +300,9 @@ namespace Event_File_Reader_7_2
                 }
 
                 // for old file formats, the header should have the Sampling period and the ADC resolution events.
-                foreach (var aa in eventRecordSet.EventRecords[0].Header.Split(';'))
+                foreach (var headerTerm in eventRecordSet.EventRecords[0].Header.Split(';'))
                 {
-                    string term = aa;
+                    string term = headerTerm;
                     // Terms of one character or less are skipped. Longer ones need an '=', or
                     // indexing [1] below throws.
                     if (term.Length > 1)
@@ -364,11 +364,11 @@ namespace Event_File_Reader_7_2
                 }
 
                 // each descriptor-value pair should end in ';'
-                string[] ss = header.Split(';');
+                string[] terms = header.Split(';');
                 int position = 0;
-                for (int a = 0; a < ss.Length; a++)
+                for (int a = 0; a < terms.Length; a++)
                 {
-                    string term = ss[a];
+                    string term = terms[a];
                     if (term.Length < 1) // skip an empty term.
                         continue;
 

@@ -131,9 +131,9 @@ namespace Event_File_Reader_7_2
             {
                 // Progress values are zero-based, so index 0 is reported as file 1. The handler
                 // runs on the context captured here, such as the UI thread.
-                var progress = new Progress<int>(var =>
+                var progress = new Progress<int>(value =>
                 {
-                    FileIndex = var + 1;
+                    FileIndex = value + 1;
                     WriteFileLoaded?.Invoke(this, new FileLoadedEventArgs(FileIndex));
                 });
 
@@ -188,9 +188,9 @@ namespace Event_File_Reader_7_2
             }
             else if (fc is NewFileCollection)
             {
-                var progress = new Progress<int>(var =>
+                var progress = new Progress<int>(value =>
                 {
-                    FileIndex = var + 1;
+                    FileIndex = value + 1;
                     WriteFileLoaded?.Invoke(this, new FileLoadedEventArgs(FileIndex));
                 });
 
@@ -304,9 +304,9 @@ namespace Event_File_Reader_7_2
                 }
 
                 // for old file formats, the header should have the Sampling period and the ADC resolution events.
-                foreach (var aa in eventRecordSet.EventRecords[0].Header.Split(';'))
+                foreach (var headerTerm in eventRecordSet.EventRecords[0].Header.Split(';'))
                 {
-                    string term = aa;
+                    string term = headerTerm;
                     // Short terms are skipped. Longer ones need an '=', or indexing [1] throws.
                     if (term.Length > 1)
                     {
@@ -365,11 +365,11 @@ namespace Event_File_Reader_7_2
                 }
 
                 // each descriptor-value pair should end in ';'
-                string[] ss = header.Split(';');
+                string[] terms = header.Split(';');
                 int position = 0;
-                for (int a = 0; a < ss.Length; a++)
+                for (int a = 0; a < terms.Length; a++)
                 {
-                    string term = ss[a];
+                    string term = terms[a];
                     if (term.Length < 1) // skip an empty term.
                         continue;
 

@@ -150,11 +150,11 @@ namespace Event_File_Reader_7_2
             }
 
             //warning parameters
-            if (!int.TryParse(iniFile.Read(nameof(WarningTimeDifferenceMs), adminString), out int val2))
+            if (!int.TryParse(iniFile.Read(nameof(WarningTimeDifferenceMs), adminString), out int warningTimeDifferenceMs))
             {
                 return false;
             }
-            WarningTimeDifferenceMs = val2;
+            WarningTimeDifferenceMs = warningTimeDifferenceMs;
 
             return true;//if the function has successfully decoded all the inputs
         }

@@ -284,38 +284,38 @@ namespace Event_File_Reader_7_2 {
 						int lineIndexValue = LineIndex;
 						// A false result ends parsing for the file; records read up to that point
 						// are kept.
-						bool flag = ((OldFileParser)FileParser).SkipRogueZeros(binaryReader, ref lineIndexValue);
+						bool moreRecords = ((OldFileParser)FileParser).SkipRogueZeros(binaryReader, ref lineIndexValue);
 						// update data in the source variable
 						LineIndex = lineIndexValue;
 
-						if (!flag) {
+						if (!moreRecords) {
 							return;
 						}
 
-						// save isPC value to temp
-						int isPC = EventNumber;
+						// save the event number to a local, as ReadEventLines takes it by ref
+						int eventNumber = EventNumber;
 
 						// create an event record
-						EventRecord tempEventRecord = ((OldFileParser)(this.FileParser)).ReadEventLines(binaryReader, ref lineIndexValue, ref isPC, ParentRecord);
+						EventRecord tempEventRecord = ((OldFileParser)(this.FileParser)).ReadEventLines(binaryReader, ref lineIndexValue, ref eventNumber, ParentRecord);
 						LineIndex = lineIndexValue;
-						EventNumber = isPC;
+						EventNumber = eventNumber;
 
 						// A continuation record is appended to the nearest earlier free-text or PC
 						// comment and is never added as a record of its own.
 						if (tempEventRecord.EventType.Equals("Continuation record")) {
 							// find the last event that wasn't a continuation record
 							int count = EventRecords.Count - 1;
-							bool work = false;
+							bool appended = false;
 							// Loop exits once an append is made, or past the header record at index 0
 							// (whose EventType is null) when no earlier record matches; the
 							// continuation is then dropped.
 							do {
 								if (EventRecords[count].EventType == "Free text" || EventRecords[count].EventType == "PC-generated comment") {
 									EventRecords[count].Details += tempEventRecord.Details;
-									work = true;
+									appended = true;
 								} else count--;
 
-							} while (!work && count >= 0);
+							} while (!appended && count >= 0);
 							continue;
 						}
 
@@ -339,18 +339,18 @@ namespace Event_File_Reader_7_2 {
 
 							// add the first event w/ original event ID
 							EventRecords.Add(tempEventRecord);
-							decimal isPCThis = tempEventRecord.EventNumber;
+							decimal continuedEventNumber = tempEventRecord.EventNumber;
 
 							// if (recordParamDetails.Length > iEnd) then there are continued events
 							while (onePast5th < indices.Count - 1) {
 								// Continued pieces share the parent's time and are numbered
 								// parent+0.1, +0.2 and so on.
-								isPCThis += 0.1m;
+								continuedEventNumber += 0.1m;
 								onePast5th += 4;
 								iStart = iEnd;
 								iEnd = indices[Math.Min(onePast5th,indices.Count-1)] + 1;
 								EventRecord newRecordParamEventRecord = new EventRecord {
-									EventNumber = isPCThis,
+									EventNumber = continuedEventNumber,
 									EventType = "...Continued",
 									TimeMsFromMidnight = tempEventRecord.TimeMsFromMidnight,
 									TimeSource = tempEventRecord.TimeSource,
@@ -403,7 +403,7 @@ namespace Event_File_Reader_7_2 {
 			FileParser = new NewFileParser();
 
 			// byte array holding the marker value of an event block header
-			byte[] someBuffer = BitConverter.GetBytes(1311862289879044335);
+			byte[] blockHeaderMarker = BitConverter.GetBytes(1311862289879044335);
 #pragma warning restore CS0219 // Variable is assigned but its value is never used
 
 			// eventRecord needs to reset for each file
@@ -441,7 +441,7 @@ namespace Event_File_Reader_7_2 {
 						if (!parsedBlockOkay) {
 							// scan entire events file for the marker bytes
 							// get the indices of this array within the events file
-							var bytesList = File.ReadAllBytes(fileName).FindSubarray(someBuffer);
+							var bytesList = File.ReadAllBytes(fileName).FindSubarray(blockHeaderMarker);
 							if (bytesList.Count == 0) {
 								MessageBox.Show("Warning: No valid events in the file: " + fileName, "No events in file", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 								continue;
@@ -484,20 +484,20 @@ namespace Event_File_Reader_7_2 {
 
 					if (tempEventRecord.EventType.Equals("Continuation record")) {
 						int count = tempERs.Count - 1;
-						bool work = false;
+						bool appended = false;
 						// Same backward search as the old format: the loop ends on an append, or
 						// with count below zero when no target record exists.
 						do {
 							if (tempERs[count].EventType == "Free text" || tempERs[count].EventType == "PC-generated comment") {
 								tempERs[count].Details += tempEventRecord.Details;
-								work = true;
+								appended = true;
 							} else --count;
 
-						} while (!work && count >= 0);
+						} while (!appended && count >= 0);
 
 						// If new size > 100 then move that to a split method as well; the pieces take
 						// the place of the record they were split from.
-						if (work && tempERs[count].Details.Length > 100) {
+						if (appended && tempERs[count].Details.Length > 100) {
 							EventRecord trimmedEventRecord = tempERs[count];
 							tempERs.RemoveAt(count);
 							tempERs.InsertRange(count, this.SplitEventRecord(trimmedEventRecord, eventNumber, 100, new List<EventRecord>()));

@@ -786,23 +786,23 @@ namespace Event_File_Reader_7_2
             eventList.Add("Information");
             checkMarkStatusList.Add(this.EventDisplaySettings.InformationRecord);
 
-            string[] eventEventArray = eventList.ToArray();
+            string[] eventNameArray = eventList.ToArray();
             bool[] checkMarkStatusArray = checkMarkStatusList.ToArray();
 
             //Sort alphabetically
             Array.Sort(eventList.ToArray(), checkMarkStatusArray);
             // The previous sort reordered checkMarkStatusArray using a copy of the same names.
-            // Sorting eventEventArray with the same default comparer puts each name back beside
+            // Sorting eventNameArray with the same default comparer puts each name back beside
             // its check state, so both sorts must keep the same keys and comparer.
-            Array.Sort(eventEventArray);
+            Array.Sort(eventNameArray);
 
             // A second call, after the settings file is created again, replaces the items.
             this.checkedListBox1.Items.Clear();
-            for (int countItems = 0; countItems < eventEventArray.Length; countItems++)
+            for (int countItems = 0; countItems < eventNameArray.Length; countItems++)
             {
                 // Items are added without a count, and CountOccurenceOfEachEvent appends it after
                 // a load.
-                this.checkedListBox1.Items.Add(eventEventArray[countItems], checkMarkStatusArray[countItems]);
+                this.checkedListBox1.Items.Add(eventNameArray[countItems], checkMarkStatusArray[countItems]);
             }
             //Now initialize the Pin controls
 

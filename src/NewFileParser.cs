@@ -365,8 +365,8 @@ namespace Event_File_Reader_7_2
 
                     result = "";
 
-                    uint startTimeMs = BitConverter.ToUInt32(details, 0);
-                    result += GetParamDisplay('\0', '\x05', startTimeMs, "; ");
+                    uint date = BitConverter.ToUInt32(details, 0);
+                    result += GetParamDisplay('\0', '\x05', date, "; ");
 
                     result += "File index = " + Convert.ToString(BitConverter.ToUInt16(details, 4)).PadLeft(3, '0') + "; ";
                     // This stores the channel count on the parser as a side effect of building the
@@ -532,18 +532,18 @@ namespace Event_File_Reader_7_2
 
                 case LogRecordFormats.DinStatusRecord:
                     {
-                        uint currentValue = BitConverter.ToUInt32(details, 0);
-                        uint previousValue = BitConverter.ToUInt32(details, 4);
+                        uint inputStatus = BitConverter.ToUInt32(details, 0);
+                        uint inputEventStatus = BitConverter.ToUInt32(details, 4);
                         // The bits of the second word mark which pins had an event, and the first
                         // word gives each pin's current level: 1 means a rising edge, 0 a falling
                         // edge.
-                        string resultString = "Digital input port status = 0x" + Convert.ToString((int)currentValue, 16).PadLeft(8, '0') + "; Digital input event status = 0x" 
-                                              + Convert.ToString((int)previousValue, 16).PadLeft(8, '0') + ";";
+                        string resultString = "Digital input port status = 0x" + Convert.ToString((int)inputStatus, 16).PadLeft(8, '0') + "; Digital input event status = 0x" 
+                                              + Convert.ToString((int)inputEventStatus, 16).PadLeft(8, '0') + ";";
                         for (int pin = 0; pin < 32; pin++)
                         {
-                            if (BitwiseCheck(previousValue, pin))
+                            if (BitwiseCheck(inputEventStatus, pin))
                             {
-                                if (BitwiseCheck(currentValue, pin))
+                                if (BitwiseCheck(inputStatus, pin))
                                 {
                                     resultString += " Digital in rising edge on pin number " + Convert.ToString(pin + 1) + String.Format(". Event name: {0};", placeHolderName);
                                 }
@@ -662,9 +662,9 @@ namespace Event_File_Reader_7_2
             //Get hardware version.
             byteIndex = byteIndex + 6;
             var zoneIndexValue = GetZoneIndexValue(details, byteIndex);
-            zone = zoneIndexValue.Item1;
-            index = zoneIndexValue.Item2;
-            value = zoneIndexValue.Item3;
+            zone = zoneIndexValue.zone;
+            index = zoneIndexValue.index;
+            value = zoneIndexValue.value;
 
             // The entry after the device type must be zone 0, index 0x1C for the hardware version;
             // any other entry yields an empty string, with byteIndex left pointing at that entry.
@@ -678,9 +678,9 @@ namespace Event_File_Reader_7_2
             // The next entry is taken as the headstage value without checking its zone or index.
             byteIndex = byteIndex + 6;
             zoneIndexValue = GetZoneIndexValue(details, byteIndex);
-            zone = zoneIndexValue.Item1;
-            index = zoneIndexValue.Item2;
-            value = zoneIndexValue.Item3;
+            zone = zoneIndexValue.zone;
+            index = zoneIndexValue.index;
+            value = zoneIndexValue.value;
 
             uint headstage = value;
 
@@ -773,9 +773,9 @@ namespace Event_File_Reader_7_2
 
             var zoneIndexValue = GetZoneIndexValue(details, byteIndex);
 
-            char zone = zoneIndexValue.Item1;
-            char index = zoneIndexValue.Item2;
-            uint value = zoneIndexValue.Item3;
+            char zone = zoneIndexValue.zone;
+            char index = zoneIndexValue.index;
+            uint value = zoneIndexValue.value;
 
             // The zone-index-value list ends at a six-byte entry with zone 0xFF, index 0xFF and
             // value 0xFFFFFFFF; if no such entry exists, reading runs past the end of the details
@@ -798,9 +798,9 @@ namespace Event_File_Reader_7_2
 
                 zoneIndexValue = GetZoneIndexValue(details, byteIndex);
 
-                zone = zoneIndexValue.Item1;
-                index = zoneIndexValue.Item2;
-                value = zoneIndexValue.Item3;
+                zone = zoneIndexValue.zone;
+                index = zoneIndexValue.index;
+                value = zoneIndexValue.value;
 
             }
 

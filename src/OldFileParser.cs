@@ -379,16 +379,16 @@ namespace Event_File_Reader_7_2
 
                 string payload = "";    //Stores the payload for each record (varies)
                 int payloadNumLines = 0;
-                byte[] payloadByteArray2 = new byte[1000];
+                byte[] payloadBuffer = new byte[1000];
 
                 // Bytes 0-3 of the header line are the timestamp, bytes 4-5 the 16-bit parameters,
                 // and byte 6 the record type.
                 double headerBufferValue32 = BitConverter.ToUInt32(headerBuffer, 0);
-                char headerBufferChar32 = (char)headerBuffer[6]; //Supports all sub-le7.2 firmware
+                char recordType = (char)headerBuffer[6]; //Supports all sub-le7.2 firmware
                 ushort parameters = BitConverter.ToUInt16(headerBuffer, 4);
 
                 //Event record type, timestamp (for most)
-                thisRecordInfo.EventType = EventParser.DecodeEventType(headerBufferChar32); //Get the record type
+                thisRecordInfo.EventType = EventParser.DecodeEventType(recordType); //Get the record type
                 ulong payloadPesudo64;
                 do  //Each successive 8-byte payloadByteArray
                 {
@@ -397,17 +397,17 @@ namespace Event_File_Reader_7_2
                     // Records are fixed 8-byte lines; a line whose last byte is 0x1d, or a line of
                     // all zeros, ends the payload of the current record and is kept as the header
                     // of the next record, so it is never appended to this payload.
-                    char[] tempBA2 = Encoding.ASCII.GetString(payloadByteArray).ToCharArray();
+                    char[] lineChars = Encoding.ASCII.GetString(payloadByteArray).ToCharArray();
                     if ((payloadByteArray[7] == 0x1d) || (payloadPesudo64 == 0)) break; //Termination line 0x1d
                     // The payload buffer starts at 1000 bytes and doubles when the next 8-byte
                     // line would overflow it, so long text and parameter records never write past
                     // the end.
-                    if ((payloadNumLines * 8) + payloadByteArray.Length > payloadByteArray2.Length)
+                    if ((payloadNumLines * 8) + payloadByteArray.Length > payloadBuffer.Length)
                     {
-                        Array.Resize(ref payloadByteArray2, payloadByteArray2.Length * 2);
+                        Array.Resize(ref payloadBuffer, payloadBuffer.Length * 2);
                     }
-                    Buffer.BlockCopy(payloadByteArray, 0, payloadByteArray2, payloadNumLines * 8, payloadByteArray.Length);
-                    payload += new String(tempBA2); //Convert the bytes to Char(s) then add the string of characters to the string buffer for payloadByteArray
+                    Buffer.BlockCopy(payloadByteArray, 0, payloadBuffer, payloadNumLines * 8, payloadByteArray.Length);
+                    payload += new String(lineChars); //Convert the bytes to Char(s) then add the string of characters to the string buffer for payloadByteArray
                     payloadNumLines++;
                     lineIndex++;    //Keep track of total lines read (important when resuming a new file session)
                 } while (payloadByteArray[7] != 0x1d);                   //Termination line, marks the end of the data for this specific record - aka an "entry" - NOTE: The payloadByteArray length for each line is fixed, one line = 8 bytes on these older files
@@ -416,10 +416,10 @@ namespace Event_File_Reader_7_2
                 // terminator.
                 headerBuffer = payloadByteArray;  //Set it for next call of this method
 
-                detailsCat = GetDetails(headerBufferChar32, payload, payloadByteArray2, parameters, payloadNumLines);
+                detailsCat = GetDetails(recordType, payload, payloadBuffer, parameters, payloadNumLines);
                 thisRecordInfo.Details = detailsCat;
 
-                LogRecordFormats typeEnum = (LogRecordFormats)headerBufferChar32;
+                LogRecordFormats typeEnum = (LogRecordFormats)recordType;
                 thisRecordInfo.EventTypeLogRecord = typeEnum;
 
                 if (typeEnum == LogRecordFormats.ContinuationRecord)
@@ -482,7 +482,7 @@ namespace Event_File_Reader_7_2
                         // The payload count is divided by 600000 and then reduced modulo 86400000
                         // so the result stays within one day's worth of milliseconds; for example
                         // 90000000 becomes 3600000.
-                        headerBufferValue32 = (double)((BitConverter.ToInt64(payloadByteArray2, 0)) / 600000d);   //Convert to 1.67ms/DSP count
+                        headerBufferValue32 = (double)((BitConverter.ToInt64(payloadBuffer, 0)) / 600000d);   //Convert to 1.67ms/DSP count
                         while (headerBufferValue32 >= 86400000)
                         {
                             headerBufferValue32 -= 86400000;

@@ -102,7 +102,7 @@ namespace Event_File_Reader_7_2
             ErrorCodeClass errorCodeClass = new ErrorCodeClass();
             // The settings file is looked for next to the executable, not in the working
             // directory.
-            string programDir = Path.Combine(Application.StartupPath.ToString(), settingsFileName);
+            string settingsFilePath = Path.Combine(Application.StartupPath.ToString(), settingsFileName);
             EventRecordSet eventRecords = EventRecordSet.GetInstance;
 
 
@@ -133,14 +133,14 @@ namespace Event_File_Reader_7_2
 
             // Without a settings file the user must agree to create defaults. Answering n stops
             // here and returns 0.
-            if (!File.Exists(programDir))
+            if (!File.Exists(settingsFilePath))
             {
                 string questionForUser = "Warning: Cannot finding Settings.ini file. Create default file? y/n";
                 string yesMessage = "No settings file created. CSV file not created.";
 
                 if (AskUserInput(questionForUser, yesMessage))
                 {
-                    eventDisplaySettings.CreateDefaultSettingsFile(programDir);
+                    eventDisplaySettings.CreateDefaultSettingsFile(settingsFilePath);
                 }
                 else
                 {
@@ -149,7 +149,7 @@ namespace Event_File_Reader_7_2
             }
             // Settings must load before SetWarningsInfo and the filters can be applied. Failure
             // exits with CorruptedSettingsFile (5).
-            if (!eventDisplaySettings.ReadSettingsFromFile(programDir))
+            if (!eventDisplaySettings.ReadSettingsFromFile(settingsFilePath))
             {
                 errorCodeClass.ErrorStatus = ErrorStatus.CorruptedSettingsFile;
                 Console.WriteLine("Error: Settings.ini file is corrupted.");
