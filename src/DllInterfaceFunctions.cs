@@ -290,8 +290,7 @@ namespace Event_File_Reader_7_2
                         // for newFiles, the details always have the form: <fileNumber>, <fileName>
                         values[position] = (float)FileEventTimeFlags.NewFileNumber;
                         // Takes the first number in the details, which is the file number.
-                        float valofEvent = GetValueFromString(rec.Details);
-                        values[position + 1] = valofEvent;
+                        values[position + 1] = GetValueFromString(rec.Details);
 
                         position += 2;
                         // Only the first NewFile record is used.
@@ -324,8 +323,7 @@ namespace Event_File_Reader_7_2
                         else
                             continue;
 
-                        var valRead = GetValueFromString(termVal);
-                        values[position + 1] = valRead;
+                        values[position + 1] = GetValueFromString(termVal);
                         position += 2;
                     }
                 }
@@ -443,8 +441,7 @@ namespace Event_File_Reader_7_2
                         continue;
 
                     // Units are dropped, so "250 Hz" gives 250.
-                    var valRead = GetValueFromString(termVal);
-                    values[position + 1] = valRead;
+                    values[position + 1] = GetValueFromString(termVal);
                     position += 2;
                 }
             }

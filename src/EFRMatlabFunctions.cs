@@ -207,8 +207,6 @@ namespace Event_File_Reader_7_2
         // and writing the current file index.
         private void Timer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
-            TimeSpan t1 = DateTime.Now - StartTime;
-
             WriteFileIndex();
         }
 
@@ -295,8 +293,7 @@ namespace Event_File_Reader_7_2
                     {
                         // for newFiles, the details always have the form: <fileNumber>, <fileName>
                         values[position] = (float)FileEventTimeFlags.NewFileNumber;
-                        float valofEvent = DllInterfaceFunctions.GetValueFromString(rec.Details);
-                        values[position + 1] = valofEvent;
+                        values[position + 1] = DllInterfaceFunctions.GetValueFromString(rec.Details);
 
                         position += 2;
                         break;
@@ -327,8 +324,7 @@ namespace Event_File_Reader_7_2
                         else
                             continue;
 
-                        var valRead = DllInterfaceFunctions.GetValueFromString(termVal);
-                        values[position + 1] = valRead;
+                        values[position + 1] = DllInterfaceFunctions.GetValueFromString(termVal);
                         position += 2;
                     }
                 }
@@ -444,8 +440,7 @@ namespace Event_File_Reader_7_2
                         continue;
 
                     // Takes the first number in the value and drops units, so "250 Hz" gives 250.
-                    var valRead = DllInterfaceFunctions.GetValueFromString(termVal);
-                    values[position + 1] = valRead;
+                    values[position + 1] = DllInterfaceFunctions.GetValueFromString(termVal);
                     position += 2;
                 }
             }
@@ -458,8 +453,7 @@ namespace Event_File_Reader_7_2
             EventRecordSet eventRecordSet = EventRecordSet.GetInstance;
             try
             {
-                string header = eventRecordSet.EventRecords[0].Header;
-                return header;
+                return eventRecordSet.EventRecords[0].Header;
             }
             catch (NullReferenceException)
             {

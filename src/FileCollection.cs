@@ -147,8 +147,7 @@ namespace Event_File_Reader_7_2
 
         public OldFileCollection()
         {
-            int size = 1;
-            EventLogFiles = new string[size];
+            EventLogFiles = new string[1];
         }
     }
 
@@ -344,7 +343,7 @@ namespace Event_File_Reader_7_2
             string zeroPrefix = tmpName.Substring(0, 4);
             for (int i = 0; i < FilesToRead.Count; i++)
             {
-                tmpName = Path.GetFileName(FilesToRead[(i)]);
+                tmpName = Path.GetFileName(FilesToRead[i]);
                 if (tmpName.Split('.')[0].Length != 8)
                 {
                     return ErrorStatus.InvalidFileCollection;

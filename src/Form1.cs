@@ -46,7 +46,7 @@ namespace Event_File_Reader_7_2
             this.btn_SaveToCSV.Enabled = false;
             // The settings file is always looked up beside the executable, whatever the working
             // directory.
-            this.SettingsFileName = Path.Combine(Application.StartupPath.ToString(), settingsFileName);
+            this.SettingsFileName = Path.Combine(Application.StartupPath, settingsFileName);
             // ErrorCodeClass and EventDisplaySettings must both exist before the settings checks
             // below, because AskUserInput and the read calls use them.
             this.EventDisplaySettings = new EventDisplaySettings();
@@ -240,8 +240,7 @@ namespace Event_File_Reader_7_2
             // The controls are copied into the settings first, so the file holds what is on screen
             // even without Apply. The grid is not refreshed.
             this.ApplySettingsToEventDisplaySettings();
-            string filename = this.SettingsFileName;
-            this.EventDisplaySettings.WriteSettingsToIniFile(filename);
+            this.EventDisplaySettings.WriteSettingsToIniFile(this.SettingsFileName);
         }
         /// <summary>
         /// Saves the currently displayed records to a comma or tab delimited file.

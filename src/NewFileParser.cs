@@ -214,7 +214,7 @@ namespace Event_File_Reader_7_2
             eventRecord.TimeStamp = parsedTime;
             // This value is the line 141 result divided by 16 once more, so it does not match the
             // value used for the formatted time stamp.
-            eventRecord.TimeMsFromMidnight = (double)timeStampMsFromMidnight / 16;
+            eventRecord.TimeMsFromMidnight = timeStampMsFromMidnight / 16;
             eventRecord.EventTypeLogRecord = logRecordFormat;
 
             return eventRecord;
@@ -410,7 +410,7 @@ namespace Event_File_Reader_7_2
 
                 case LogRecordFormats.PulseIRecord:
                     {
-                        int pinNumber = (int)details[0];
+                        int pinNumber = details[0];
                         EdgeTypes edgeType = (EdgeTypes)details[1];
                         string edgeTypeString = "";
                         if (edgeType == EdgeTypes.RisingEdge)
@@ -423,13 +423,13 @@ namespace Event_File_Reader_7_2
                         }
                         // Pin numbers are shown one-based here, but the digital output text below
                         // shows the raw pin number.
-                        return "Digital in " + Convert.ToString(edgeTypeString) + " edge on pin number " + Convert.ToString(pinNumber + 1);
+                        return "Digital in " + edgeTypeString + " edge on pin number " + Convert.ToString(pinNumber + 1);
                     }
                         
 
                 case LogRecordFormats.PulseORecord:
                     {
-                        int pinNumber = (int)details[0];
+                        int pinNumber = details[0];
                         EdgeTypes edgeType = (EdgeTypes)details[1];
                         string edgeTypeString = "";
                         if (edgeType == EdgeTypes.RisingEdge)
@@ -444,7 +444,7 @@ namespace Event_File_Reader_7_2
                         {
                             return "Digital out pulse train start";
                         }
-                        return "Digital out " + Convert.ToString(edgeTypeString) + " edge on pin " + pinNumber;
+                        return "Digital out " + edgeTypeString + " edge on pin " + pinNumber;
 
                     }
                         
@@ -522,7 +522,6 @@ namespace Event_File_Reader_7_2
                 case LogRecordFormats.ParamChangeRecord:
                     {
                         uint newValue = BitConverter.ToUInt32(details, 0);
-                        uint oldValue = BitConverter.ToUInt32(details, 4);
 
                         char zone = (char)details[8];
                         char index = (char)details[9];
@@ -581,7 +580,7 @@ namespace Event_File_Reader_7_2
                     {
                         uint commFreq = BitConverter.ToUInt32(details, 0x00);
                         uint deviceId = BitConverter.ToUInt32(details, 0x04);
-                        DeviceIdConstant deviceType = (DeviceIdConstant)(int)BitConverter.ToUInt32(details, 0x08);
+                        DeviceIdConstant deviceType = (DeviceIdConstant)BitConverter.ToUInt32(details, 0x08);
                         uint hwVersion = BitConverter.ToUInt32(details, 0x0C);
                         // The headstage follows the hardware version, as in GetLoggerType.
                         uint headstage = BitConverter.ToUInt32(details, 0x10);
@@ -596,7 +595,7 @@ namespace Event_File_Reader_7_2
 
                         // The data rate is decoded from the value at offset 0x04, which is the one
                         // stored as deviceId.
-                        AvailableDataRates dataRate = (AvailableDataRates)(int)deviceId;
+                        AvailableDataRates dataRate = (AvailableDataRates)deviceId;
 
                         switch (dataRate)
                         {
@@ -657,7 +656,7 @@ namespace Event_File_Reader_7_2
         {
             string paramText = GetParamName(zone, index) + " = ";
 
-            DeviceIdConstant deviceType = (DeviceIdConstant)(int)value;
+            DeviceIdConstant deviceType = (DeviceIdConstant)value;
 
             //Get hardware version.
             byteIndex = byteIndex + 6;

@@ -32,15 +32,15 @@ namespace Event_File_Reader_7_2
                 // Lines whose type bytes contain 255 are filler and are skipped without display.
                 if ((type1 != 255) && (type2 != 255))
                 {
-                    if ((type1 == 1) && (type2 == (char)0))   //stim_period
+                    if ((type1 == 1) && (type2 == 0))   //stim_period
                     {
                         StimPeriod = headerBufferValue;
                     }
-                    else if ((type1 == 1) && (type2 == (char)1)) //dac_resolution
+                    else if ((type1 == 1) && (type2 == 1)) //dac_resolution
                     {
                         DacResolution = headerBufferValue;
                     }
-                    else if ((type1 == 0) && (type2 == (char)0)) //hw_type
+                    else if ((type1 == 0) && (type2 == 0)) //hw_type
                     {
                         Device_ID = (DeviceIdConstant)headerBufferValue;
                         // The device type fixes the channel count and how many payload lines a
@@ -136,10 +136,10 @@ namespace Event_File_Reader_7_2
                     uint electrode2 = (uint)(parameters & 0xf0);
                     // Phase width and period scale by StimPeriod and amplitudes by DacResolution,
                     // both per million; with StimPeriod 1000000 a raw 50 gives 50 us.
-                    decimal pulseWidth1 = ((decimal)StimPeriod / (decimal)1000000) * BitConverter.ToUInt16(payloadByteArray, 0);
-                    decimal pulseWidth2 = ((decimal)StimPeriod / (decimal)1000000) * BitConverter.ToUInt16(payloadByteArray, 2);
-                    decimal amplitude1 = ((decimal)DacResolution / (decimal)1000000) * BitConverter.ToUInt16(payloadByteArray, 4);
-                    decimal amplitude2 = ((decimal)DacResolution / (decimal)1000000) * BitConverter.ToUInt16(payloadByteArray, 6);
+                    decimal pulseWidth1 = ((decimal)StimPeriod / 1000000) * BitConverter.ToUInt16(payloadByteArray, 0);
+                    decimal pulseWidth2 = ((decimal)StimPeriod / 1000000) * BitConverter.ToUInt16(payloadByteArray, 2);
+                    decimal amplitude1 = ((decimal)DacResolution / 1000000) * BitConverter.ToUInt16(payloadByteArray, 4);
+                    decimal amplitude2 = ((decimal)DacResolution / 1000000) * BitConverter.ToUInt16(payloadByteArray, 6);
                     // The high byte of the parameters is the pulse count; for 0x0512 it gives 5
                     // pulses, electrode1 2 and electrode2 0x10.
                     uint pulses = (uint)(parameters & 0xff00) >> 8;
@@ -193,7 +193,7 @@ namespace Event_File_Reader_7_2
                     {
                         edgeString = "falling";
                     }
-                    return ("Digital in " + Convert.ToString(edgeString) + " edge on pin number " + Convert.ToString(pinNumber + 1));
+                    return ("Digital in " + edgeString + " edge on pin number " + Convert.ToString(pinNumber + 1));
 
                 case LogRecordFormats.PulseORecord:
                     EdgeTypes risingFallingEdge2 = (EdgeTypes)((parameters & 0xff00) >> 8);
@@ -210,7 +210,7 @@ namespace Event_File_Reader_7_2
                     {
                         return "Digital out pulse train start"; //Train first pulse record is usually also paired with the pin_o edge record which specifies rising/falling edge
                     }
-                    return "Digital out " + Convert.ToString(edgeString2) + " edge.";
+                    return "Digital out " + edgeString2 + " edge.";
 
                 case LogRecordFormats.IrigRecord:
                     return "IRIG-J2 timecode start.";
@@ -338,7 +338,7 @@ namespace Event_File_Reader_7_2
 
                 case LogRecordFormats.StartupRecord:
                     string range;
-                    switch ((AvailableDataRates)(int)BitConverter.ToUInt32(payloadByteArray, 4))
+                    switch ((AvailableDataRates)BitConverter.ToUInt32(payloadByteArray, 4))
                     {
                         case AvailableDataRates.VerySlowRate: range = "Long Range"; break;
                         case AvailableDataRates.SlowRate: range = "Medium Range"; break;
@@ -482,7 +482,7 @@ namespace Event_File_Reader_7_2
                         // The payload count is divided by 600000 and then reduced modulo 86400000
                         // so the result stays within one day's worth of milliseconds; for example
                         // 90000000 becomes 3600000.
-                        headerBufferValue32 = (double)((BitConverter.ToInt64(payloadBuffer, 0)) / 600000d);   //Convert to 1.67ms/DSP count
+                        headerBufferValue32 = BitConverter.ToInt64(payloadBuffer, 0) / 600000d;   //Convert to 1.67ms/DSP count
                         while (headerBufferValue32 >= 86400000)
                         {
                             headerBufferValue32 -= 86400000;

@@ -102,7 +102,7 @@ namespace Event_File_Reader_7_2
             ErrorCodeClass errorCodeClass = new ErrorCodeClass();
             // The settings file is looked for next to the executable, not in the working
             // directory.
-            string settingsFilePath = Path.Combine(Application.StartupPath.ToString(), settingsFileName);
+            string settingsFilePath = Path.Combine(Application.StartupPath, settingsFileName);
             EventRecordSet eventRecords = EventRecordSet.GetInstance;
 
 
