@@ -433,12 +433,11 @@ namespace Event_File_Reader_7_2
         /// </summary>
         bool CompareWarningTimestamps(EventRecord laterEventRecord, EventRecord earlierEventRecord)
         {
-            double msInDay = 24 * 3600 * 1000; //24 hours ,3600 seconds, 1000ms
             double laterTimeMsFromMidnight = laterEventRecord.TimeMsFromMidnight;
             if (laterTimeMsFromMidnight < earlierEventRecord.TimeMsFromMidnight)
             {
                 // The day is added to a local copy only, so the record keeps its own time.
-                laterTimeMsFromMidnight += msInDay;
+                laterTimeMsFromMidnight += OldFileConstants.MsPerDay;
             }
 
             if (laterTimeMsFromMidnight - earlierEventRecord.TimeMsFromMidnight > WarningTimeDifferenceMs)

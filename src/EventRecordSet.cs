@@ -276,7 +276,7 @@ namespace Event_File_Reader_7_2 {
 					// it lifts out index 0.
 					EventRecords.Add(headerRecord);	// Header always goes in the first event
 
-					headerBuffer = binaryReader.ReadBytes(8);
+					headerBuffer = binaryReader.ReadBytes(OldFileConstants.LineSizeBytes);
 					((OldFileParser)this.FileParser).SetFirstHeaderBuffer(headerBuffer);
 
 					do {
@@ -364,7 +364,7 @@ namespace Event_File_Reader_7_2 {
 						else {
 							EventRecords.Add(tempEventRecord);
 						}
-					} while (LineIndex < 2097100);
+					} while (LineIndex < OldFileConstants.FileTotalLines);
 				}
 			} catch (UnauthorizedAccessException) {
 				errorCodeClass.ErrorStatus = ErrorStatus.UnauthorizedFileAccess;
@@ -403,7 +403,7 @@ namespace Event_File_Reader_7_2 {
 			FileParser = new NewFileParser();
 
 			// byte array holding the marker value of an event block header
-			byte[] blockHeaderMarker = BitConverter.GetBytes(1311862289879044335);
+			byte[] blockHeaderMarker = BitConverter.GetBytes(NewFileConstants.ConstId);
 #pragma warning restore CS0219 // Variable is assigned but its value is never used
 
 			// eventRecord needs to reset for each file
@@ -431,7 +431,7 @@ namespace Event_File_Reader_7_2 {
 					using (BinaryReader binaryReader = new BinaryReader(fileStream)) {
 						// The event block header is expected at a fixed offset of 108 bytes from
 						// the file start.
-						byte[] headerBlockBytes = binaryReader.ReadBytes(108);  // fixed size of header: guaranteedd to be the fixed valud away from the eventBlockHeader beginning (to get the count of events and point to the eventRecordsBlock)
+						byte[] headerBlockBytes = binaryReader.ReadBytes(NewFileConstants.SizeOfBlockHeader);  // fixed size of header: guaranteedd to be the fixed valud away from the eventBlockHeader beginning (to get the count of events and point to the eventRecordsBlock)
 
 						// Can't just assume that the bytes following the fixed header will be the indicator; if parsing fails, scan the file for the first occurrence of the marker value
 						// and read the eventBlockHeader from there.
@@ -447,7 +447,7 @@ namespace Event_File_Reader_7_2 {
 								continue;
 							}
 							binaryReader.BaseStream.Seek(bytesList[0], SeekOrigin.Begin);
-							headerBlockBytes = binaryReader.ReadBytes(108);
+							headerBlockBytes = binaryReader.ReadBytes(NewFileConstants.SizeOfBlockHeader);
 							// Parse the block header so we can extract the number of events from (BlockType'5' == event list) 
 							// and the record size and size to next event record
 							((NewFileParser)FileParser).ParseBlockHeader(headerBlockBytes);

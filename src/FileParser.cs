@@ -189,11 +189,11 @@ namespace Event_File_Reader_7_2
                             // The value is offset from a midpoint of 2048 and scaled by 3300/1000.
                             // Decimal keeps results below the midpoint negative, e.g. 2048 gives
                             // 0, 3048 gives 3300 and 1048 gives -3300.
-                            return (Convert.ToString(((decimal)value - 2048) * 3300 / 1000));
+                            return (Convert.ToString(((decimal)value - OldFileConstants.AdcConversionOffset) * OldFileConstants.AdcNvPerBit / 1000));
                         case DStreamZone.SettleThresholdHigh:
                             // Same conversion as the low threshold, so both thresholds stay on one
                             // scale.
-                            return (Convert.ToString(((decimal)value - 2048) * 3300 / 1000));
+                            return (Convert.ToString(((decimal)value - OldFileConstants.AdcConversionOffset) * OldFileConstants.AdcNvPerBit / 1000));
                         case DStreamZone.SettleTimerResolution:
                             return (Convert.ToString(value));
                         case DStreamZone.SettleTime:
@@ -475,7 +475,7 @@ namespace Event_File_Reader_7_2
                             }
                             // Converted from g to m/s^2 using 9.8, e.g. code 0 gives 19.6. The
                             // float result may print with extra digits.
-                            return (fs * 9.8f).ToString();
+                            return (fs * NewFileConstants.EventFile.MotionSensorConstants.Gravity).ToString();
                         default:
                             return Convert.ToString(value);
                     }

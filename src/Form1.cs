@@ -197,7 +197,7 @@ namespace Event_File_Reader_7_2
                     this.EventDisplaySettings.SetPropertyFromEnum(enumEvent, displayStatus);
                 }
             }
-            for (int counterPin = 0; counterPin < 4; counterPin++)
+            for (int counterPin = 0; counterPin < EventDisplaySettings.maxNumberOfPins; counterPin++)
             {
                 // SelectedItem is a boxed RiseFallStatus whose name is parsed back. If parsing
                 // fails, the method returns with the event flags and the earlier pins already
@@ -225,7 +225,7 @@ namespace Event_File_Reader_7_2
             }
             // Check all also sets every pin row to Both, and Uncheck all sets them to None, so the
             // pin edges follow the event check boxes.
-            for (int cont = 0; cont < 4; cont++)
+            for (int cont = 0; cont < EventDisplaySettings.maxNumberOfPins; cont++)
             {
                 ((ComboBox)this.tableLayoutPanel1.GetControlFromPosition(riseFallColumn, cont + 1)).SelectedItem = RiseFallStatus.Both;
             }
@@ -364,7 +364,7 @@ namespace Event_File_Reader_7_2
             {
                 this.checkedListBox1.SetItemChecked(i, false);
             }
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < EventDisplaySettings.maxNumberOfPins; i++)
             {
                 ((ComboBox)this.tableLayoutPanel1.GetControlFromPosition(riseFallColumn, i + 1)).SelectedItem = RiseFallStatus.None;
             }
@@ -646,14 +646,13 @@ namespace Event_File_Reader_7_2
             //Add headers from Datagridview to DataTable
             for (int i = 0; i < this.dgv_Main.ColumnCount; i++)
             {
-                if (i == 0)
+                if (i == (int)DgvColumns.EventNumber)
                 {
-                    // Index 0 is EventNumber and 2 is TimestampMsFromMidnight in DgvColumns.
                     // Numeric column types make the grid sort these by value rather than as text.
                     // A float holds whole numbers exactly only up to 16,777,216.
                     boundTable.Columns.Add(this.dgv_Main.Columns[i].HeaderText, typeof(float));
                 }
-                else if (i == 2)
+                else if (i == (int)DgvColumns.TimestampMsFromMidnight)
                 {
                     boundTable.Columns.Add(this.dgv_Main.Columns[i].HeaderText, typeof(double));
                 }
@@ -805,7 +804,7 @@ namespace Event_File_Reader_7_2
             }
             //Now initialize the Pin controls
 
-            for (int cont = 0; cont < 4; cont++)
+            for (int cont = 0; cont < EventDisplaySettings.maxNumberOfPins; cont++)
             {
                 ((ComboBox)this.tableLayoutPanel1.GetControlFromPosition(riseFallColumn, cont + 1)).SelectedItem = this.EventDisplaySettings.RiseFallPinStatus[cont];
                 ((TextBox)this.tableLayoutPanel1.GetControlFromPosition(eventNameColumn, cont + 1)).Text = this.EventDisplaySettings.PinNames[cont];

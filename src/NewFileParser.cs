@@ -68,15 +68,15 @@ namespace Event_File_Reader_7_2
 
             // The first eight bytes must hold the fixed block signature, read as a little-endian
             // 64-bit integer.
-            bool blockHeaderState = CheckBlockConstId(headerBytes.SubArray(0, 8));
+            bool blockHeaderState = CheckBlockConstId(headerBytes.SubArray(NewFileConstants.ConstIdStartIndex, NewFileConstants.ConstIdNumBytes));
 
             //If the current block signature was not valid ergo the block is corrupted.
             if (blockHeaderState == false)
                 return false;
 
-            FileFormatId = BitConverter.ToUInt32(headerBytes, 8);
+            FileFormatId = BitConverter.ToUInt32(headerBytes, NewFileConstants.FileFormatStartIndex);
 
-            SizeOfBlock = BitConverter.ToUInt32(headerBytes, 12);
+            SizeOfBlock = BitConverter.ToUInt32(headerBytes, NewFileConstants.BlockSizeStartIndex);
 
             if (SizeOfBlock == 0)
                 return false;
@@ -86,11 +86,11 @@ namespace Event_File_Reader_7_2
             // valid.
             NumberOfBlocksInFile = NewFileConstants.BytesInFile / SizeOfBlock;
 
-            TimeStampMsFromMidnight = BitConverter.ToUInt32(headerBytes, 16);
+            TimeStampMsFromMidnight = BitConverter.ToUInt32(headerBytes, NewFileConstants.TimeStampStartIndex);
 
             // The partition information starts at byte 24 and is 84 bytes long, so the header must
             // be at least 108 bytes.
-            ParsePartitionInformation(headerBytes.SubArray(24, 84));
+            ParsePartitionInformation(headerBytes.SubArray(NewFileConstants.PartitionInformationStartIndex, NewFileConstants.PartitionInformationNumBytes));
 
             return true;
 
@@ -118,12 +118,12 @@ namespace Event_File_Reader_7_2
             // The marker is the four-byte pattern 0x59595959, so the byte order does not matter. A
             // match inside the bytes of the record before it, such as a text ending in 'Y' just
             // before the next marker, is data and not a record start, so it is dropped.
-            indicesFound = EventData.ToArray().FindSubarray(BitConverter.GetBytes(0x59595959));
+            indicesFound = EventData.ToArray().FindSubarray(BitConverter.GetBytes(NewFileConstants.EventFile.EventHeader.EventStartConstId));
             int recordEnd = 0;
             indicesFound = indicesFound.FindAll(i =>
             {
                 if (i < recordEnd) return false;
-                recordEnd = i + BitConverter.ToUInt16(EventData, i + 4);
+                recordEnd = i + BitConverter.ToUInt16(EventData, i + NewFileConstants.EventFile.EventHeader.EventRecordSizeOffset);
                 return true;
             });
 
@@ -145,23 +145,23 @@ namespace Event_File_Reader_7_2
 
             // The record size at offset 4 counts the whole record, including its 16-byte header,
             // from the marker onward.
-            int eventSize = BitConverter.ToUInt16(EventData, startIndex + 4);
+            int eventSize = BitConverter.ToUInt16(EventData, startIndex + NewFileConstants.EventFile.EventHeader.EventRecordSizeOffset);
 
             byte[] eventRecordBytes = EventData.SubArray(startIndex, eventSize);
 
             // The record type is a single byte at offset 6 and is used directly as the
             // LogRecordFormats value.
-            char type = (char)eventRecordBytes[6];
+            char type = (char)eventRecordBytes[NewFileConstants.EventFile.EventHeader.DescriptorByteOffset];
 
             LogRecordFormats logRecordFormat = (LogRecordFormats)type;
             
             // The raw stamp is scaled by 16/600000, so a raw value of 37,500 gives 1.0; the result
             // is stored divided by 16 again on line 191, so the two fields are in different units.
-            double timeStampMsFromMidnight = ((double)(BitConverter.ToUInt64(eventRecordBytes, 8) * 16) / 600000);
+            double timeStampMsFromMidnight = ((double)(BitConverter.ToUInt64(eventRecordBytes, NewFileConstants.EventFile.EventHeader.TimeStampOffset) * NewFileConstants.EventFile.EventHeader.TimeStampFactor) / 600000);
             // The cast to uint truncates any fractional part before the time is formatted.
             string parsedTime = DateTimeConversion.ConvertTime((uint)timeStampMsFromMidnight, true);
 
-            int offsetOfDetails = 16;
+            int offsetOfDetails = NewFileConstants.EventFile.EventHeader.EventParametersOffset;
             // Details are everything after the 16-byte header: 4 bytes of marker, 2 of size, 1 of
             // type, 1 unused byte and 8 bytes of time stamp.
             string details = GetDetails(type, eventRecordBytes.SubArray(offsetOfDetails, eventRecordBytes.Length - offsetOfDetails));
@@ -214,7 +214,7 @@ namespace Event_File_Reader_7_2
             eventRecord.TimeStamp = parsedTime;
             // This value is the line 141 result divided by 16 once more, so it does not match the
             // value used for the formatted time stamp.
-            eventRecord.TimeMsFromMidnight = timeStampMsFromMidnight / 16;
+            eventRecord.TimeMsFromMidnight = timeStampMsFromMidnight / NewFileConstants.EventFile.EventHeader.TimeStampFactor;
             eventRecord.EventTypeLogRecord = logRecordFormat;
 
             return eventRecord;
@@ -268,15 +268,15 @@ namespace Event_File_Reader_7_2
 
             // If more than one entry has type 1, the last one wins; if none does, the offset and
             // size keep their earlier values.
-            for (int i = 0; i < eventDataBlockData.Length; i += 3)
+            for (int i = 0; i < eventDataBlockData.Length; i += NewFileConstants.SizeOfDataStructureAsUInt32)
             {
 
                 //if partition type == 1
                 //  Records event data information of the file.
                 if (eventDataBlockData[i] == 0x01)
                 {
-                    OffsetOfEventData = (int)eventDataBlockData[i + 1];
-                    EventDataSizeInBytes = (int)eventDataBlockData[i + 2];
+                    OffsetOfEventData = (int)eventDataBlockData[i + NewFileConstants.DataStruct.PartitionStart];
+                    EventDataSizeInBytes = (int)eventDataBlockData[i + NewFileConstants.DataStruct.PartitionSize];
                 }
             }
         }
@@ -289,7 +289,7 @@ namespace Event_File_Reader_7_2
         private Boolean CheckBlockConstId(byte[] constIdInBytes)
         {
             long constId = BitConverter.ToInt64(constIdInBytes, 0);
-            return (constId == 1311862289879044335L);
+            return (constId == NewFileConstants.ConstId);
         }
 
 
@@ -331,18 +331,18 @@ namespace Event_File_Reader_7_2
 
                 case LogRecordFormats.StimulusRecord:
 
-                    UInt16 phaseWidth = BitConverter.ToUInt16(details, 0x00);
-                    UInt16 pulsePeriod = BitConverter.ToUInt16(details, 0x02);
-                    UInt16 amplitude1 = BitConverter.ToUInt16(details, 0x04);
-                    UInt16 amplitude2 = BitConverter.ToUInt16(details, 0x06);
+                    UInt16 phaseWidth = BitConverter.ToUInt16(details, NewFileConstants.EventFile.StimulusEventParameters.PhaseWidthOffset);
+                    UInt16 pulsePeriod = BitConverter.ToUInt16(details, NewFileConstants.EventFile.StimulusEventParameters.PulsePeriodOffset);
+                    UInt16 amplitude1 = BitConverter.ToUInt16(details, NewFileConstants.EventFile.StimulusEventParameters.AmpAOffset);
+                    UInt16 amplitude2 = BitConverter.ToUInt16(details, NewFileConstants.EventFile.StimulusEventParameters.AmpBOffset);
                     // The low nibble is the first electrode and the high nibble the second; for
                     // example, 0x52 gives electrode 2 and electrode 5.
-                    byte electrode = details[0x08];
+                    byte electrode = details[NewFileConstants.EventFile.StimulusEventParameters.MuxByteOffset];
                     //The lower nibble indicates the electrode number.
                     int electrode1 = electrode & 0x0F;
                     //The upper nibble indicates the next electrode number.
                     int electrode2 = electrode >> 4;
-                    byte pulseCount = details[0x09];
+                    byte pulseCount = details[NewFileConstants.EventFile.StimulusEventParameters.PulseCountOffset];
 
                     return "Stimulus:{Electrode1 = " + electrode1 + "; Electrode2 = " + electrode2 +
                         ", Phase Width = " + phaseWidth + "us; Pulse Period = " + pulsePeriod + "us; Amplitude1 = " + amplitude1 + "uA; Amplitude2 = " + amplitude2 + "uA; Pulse Count = " + pulseCount + "}";
@@ -365,17 +365,17 @@ namespace Event_File_Reader_7_2
 
                     result = "";
 
-                    uint date = BitConverter.ToUInt32(details, 0);
+                    uint date = BitConverter.ToUInt32(details, NewFileConstants.EventFile.NewFile.DateOffset);
                     result += GetParamDisplay('\0', '\x05', date, "; ");
 
-                    result += "File index = " + Convert.ToString(BitConverter.ToUInt16(details, 4)).PadLeft(3, '0') + "; ";
+                    result += "File index = " + Convert.ToString(BitConverter.ToUInt16(details, NewFileConstants.EventFile.NewFile.FileNumberOffset)).PadLeft(3, '0') + "; ";
                     // This stores the channel count on the parser as a side effect of building the
                     // display text.
-                    NumberOfChannels = BitConverter.ToUInt16(details, 6);
+                    NumberOfChannels = BitConverter.ToUInt16(details, NewFileConstants.EventFile.NewFile.NumberOfChannelsOffset);
                     result += "Number of channels = " + NumberOfChannels + "; ";
 
-                    // 8 is offset from beginning of new file event to additional parameters
-                    int byteIndex = 8;
+                    // offset from beginning of new file event to additional parameters
+                    int byteIndex = NewFileConstants.EventFile.NewFile.ParametersOffset;
 
                     result += GetAdditionalParameters(byteIndex, details);
 
@@ -456,10 +456,10 @@ namespace Event_File_Reader_7_2
                 case LogRecordFormats.ModeChangeRecord:
                     {
                         
-                        char startTypeFile = (char)details[0];
-                        char startTypeRealtime = (char)details[1];
-                        char endTypeFile = (char)details[2];
-                        char endTypeRealtime = (char)details[3];
+                        char startTypeFile = (char)details[NewFileConstants.EventFile.ModeChangeParameters.OldModeOffset];
+                        char startTypeRealtime = (char)details[NewFileConstants.EventFile.ModeChangeParameters.OldSwitchStateOffset];
+                        char endTypeFile = (char)details[NewFileConstants.EventFile.ModeChangeParameters.NewModeOffset];
+                        char endTypeRealtime = (char)details[NewFileConstants.EventFile.ModeChangeParameters.NewSwitchStateOffset];
 
                         string modeString = "";
                         // A change in file mode is reported first, then any change in the
@@ -521,10 +521,10 @@ namespace Event_File_Reader_7_2
 
                 case LogRecordFormats.ParamChangeRecord:
                     {
-                        uint newValue = BitConverter.ToUInt32(details, 0);
+                        uint newValue = BitConverter.ToUInt32(details, NewFileConstants.EventFile.ParameterChangeParams.NewValueOffset);
 
-                        char zone = (char)details[8];
-                        char index = (char)details[9];
+                        char zone = (char)details[NewFileConstants.EventFile.ParameterChangeParams.ZoneOffset];
+                        char index = (char)details[NewFileConstants.EventFile.ParameterChangeParams.IndexOffset];
 
                         return GetParamDisplay(zone, index, newValue, "");
                     }
@@ -578,24 +578,22 @@ namespace Event_File_Reader_7_2
 
                 case LogRecordFormats.StartupRecord:
                     {
-                        uint commFreq = BitConverter.ToUInt32(details, 0x00);
-                        uint deviceId = BitConverter.ToUInt32(details, 0x04);
-                        DeviceIdConstant deviceType = (DeviceIdConstant)BitConverter.ToUInt32(details, 0x08);
-                        uint hwVersion = BitConverter.ToUInt32(details, 0x0C);
+                        uint commFreq = BitConverter.ToUInt32(details, NewFileConstants.EventFile.StartupEventParameters.RfFrequencyOffset);
+                        uint rfDataRate = BitConverter.ToUInt32(details, NewFileConstants.EventFile.StartupEventParameters.RfDatarateOffset);
+                        DeviceIdConstant deviceType = (DeviceIdConstant)BitConverter.ToUInt32(details, NewFileConstants.EventFile.StartupEventParameters.DeviceTypeOffset);
+                        uint hwVersion = BitConverter.ToUInt32(details, NewFileConstants.EventFile.StartupEventParameters.HardwareVersionOffset);
                         // The headstage follows the hardware version, as in GetLoggerType.
-                        uint headstage = BitConverter.ToUInt32(details, 0x10);
+                        uint headstage = BitConverter.ToUInt32(details, NewFileConstants.EventFile.StartupEventParameters.HeadStageOffset);
 
                         string loggerType = GenerateLoggerTypeString(deviceType, hwVersion, headstage);
 
-                        uint swVersion = BitConverter.ToUInt32(details, 0x14);
-                        uint moduleID = BitConverter.ToUInt32(details, 0x18);
-                        uint lastFileWritten = BitConverter.ToUInt32(details, 0x1C);
+                        uint swVersion = BitConverter.ToUInt32(details, NewFileConstants.EventFile.StartupEventParameters.SoftwareVersionOffset);
+                        uint moduleID = BitConverter.ToUInt32(details, NewFileConstants.EventFile.StartupEventParameters.ModuleIdOffset);
+                        uint lastFileWritten = BitConverter.ToUInt32(details, NewFileConstants.EventFile.StartupEventParameters.LastFileWrittenOffset);
 
                         string rangeString;
 
-                        // The data rate is decoded from the value at offset 0x04, which is the one
-                        // stored as deviceId.
-                        AvailableDataRates dataRate = (AvailableDataRates)deviceId;
+                        AvailableDataRates dataRate = (AvailableDataRates)rfDataRate;
 
                         switch (dataRate)
                         {
@@ -659,7 +657,7 @@ namespace Event_File_Reader_7_2
             DeviceIdConstant deviceType = (DeviceIdConstant)value;
 
             //Get hardware version.
-            byteIndex = byteIndex + 6;
+            byteIndex = byteIndex + NewFileConstants.EventFile.NewFile.SizeOfParameterInBytes;
             var zoneIndexValue = GetZoneIndexValue(details, byteIndex);
             zone = zoneIndexValue.zone;
             index = zoneIndexValue.index;
@@ -675,7 +673,7 @@ namespace Event_File_Reader_7_2
             uint hwVersion = value;
 
             // The next entry is taken as the headstage value without checking its zone or index.
-            byteIndex = byteIndex + 6;
+            byteIndex = byteIndex + NewFileConstants.EventFile.NewFile.SizeOfParameterInBytes;
             zoneIndexValue = GetZoneIndexValue(details, byteIndex);
             zone = zoneIndexValue.zone;
             index = zoneIndexValue.index;
@@ -792,7 +790,7 @@ namespace Event_File_Reader_7_2
                 {
                     additionalParameters += GetParamDisplay(zone, index, value, "; ");
 
-                    byteIndex += 6;
+                    byteIndex += NewFileConstants.EventFile.NewFile.SizeOfParameterInBytes;
                 }
 
                 zoneIndexValue = GetZoneIndexValue(details, byteIndex);
@@ -805,7 +803,7 @@ namespace Event_File_Reader_7_2
 
             // This skips the six-byte terminator entry; the zone and index that follow head a list
             // of 16-bit values ended by 0xFFFF.
-            byteIndex += 6;
+            byteIndex += NewFileConstants.EventFile.NewFile.SizeOfParameterInBytes;
 
             zone = (char)details[byteIndex];
             index = (char)details[byteIndex + 1];
@@ -842,8 +840,8 @@ namespace Event_File_Reader_7_2
         private (char zone, char index, uint value) GetZoneIndexValue(byte[] details, int byteIndex)
         {
             char zone = (char)details[byteIndex];
-            char index = (char)details[byteIndex + 1];
-            uint value = BitConverter.ToUInt32(details, byteIndex + 2);
+            char index = (char)details[byteIndex + NewFileConstants.EventFile.NewFile.IndexOffsetInParameter];
+            uint value = BitConverter.ToUInt32(details, byteIndex + NewFileConstants.EventFile.NewFile.ValueOffsetInParameter);
 
             return (zone, index, value);
         }

@@ -25,12 +25,12 @@ namespace Event_File_Reader_7_2
             {
                 // Header lines are 6 bytes: two type bytes followed by a 32-bit little-endian
                 // value.
-                byte[] headerBuffer = br.ReadBytes(6);
+                byte[] headerBuffer = br.ReadBytes(OldFileConstants.HeaderElementSize);
                 char type1 = (char)headerBuffer[0];
                 char type2 = (char)headerBuffer[1];
-                headerBufferValue = BitConverter.ToUInt32(headerBuffer.SubArray(2, 4), 0);
+                headerBufferValue = BitConverter.ToUInt32(headerBuffer.SubArray(OldFileConstants.ZoneIndexBytes, OldFileConstants.ParamBytes), 0);
                 // Lines whose type bytes contain 255 are filler and are skipped without display.
-                if ((type1 != 255) && (type2 != 255))
+                if ((type1 != OldFileConstants.UnusedByte) && (type2 != OldFileConstants.UnusedByte))
                 {
                     if ((type1 == 1) && (type2 == 0))   //stim_period
                     {
@@ -76,8 +76,8 @@ namespace Event_File_Reader_7_2
                     }
                 }
                 readHeaderLinesRead++;
-            } while ((headerBufferValue != 0xf5ffffff) && (readHeaderLinesRead < 500));   //Read all the initialization settings until termination line
-            if (readHeaderLinesRead == 500) detailsCat = "Error in event file header";
+            } while ((headerBufferValue != OldFileConstants.HeaderDelimiter) && (readHeaderLinesRead < OldFileConstants.MaxHeaderElements));   //Read all the initialization settings until termination line
+            if (readHeaderLinesRead == OldFileConstants.MaxHeaderElements) detailsCat = "Error in event file header";
             return detailsCat;
         }
 
@@ -87,18 +87,18 @@ namespace Event_File_Reader_7_2
             int i = 0;
             // Runs of zero lines between records are skipped; at most 512 in a row, and never
             // beyond line 2097100, which is about 16 MB of 8-byte lines.
-            if ((headerBufferValue64 == 0) && (lineIndex < 2097100))  //2097150 * 8 bytes = 16 MB
+            if ((headerBufferValue64 == 0) && (lineIndex < OldFileConstants.FileTotalLines))  //2097150 * 8 bytes = 16 MB
             {
                 do
                 {
-                    headerBuffer = br.ReadBytes(8);
+                    headerBuffer = br.ReadBytes(OldFileConstants.LineSizeBytes);
                     headerBufferValue64 = BitConverter.ToUInt64(headerBuffer, 0);
                     i++;
                     lineIndex++;
-                } while ((headerBufferValue64 == 0) && (i < 512) && (lineIndex < 2097100));
+                } while ((headerBufferValue64 == 0) && (i < OldFileConstants.MaxRogueZeroes) && (lineIndex < OldFileConstants.FileTotalLines));
                 // Hitting either limit reports failure so the caller stops reading instead of
                 // scanning an arbitrarily long zero region.
-                if ((i >= 512) || (lineIndex >= 2097100)) return false;
+                if ((i >= OldFileConstants.MaxRogueZeroes) || (lineIndex >= OldFileConstants.FileTotalLines)) return false;
             }
             return true;
         }
@@ -264,7 +264,7 @@ namespace Event_File_Reader_7_2
                     return "";
 
                 case LogRecordFormats.RecordingParamsRecord:
-                    int payloadTotalChars = numPayloadLines * 8;
+                    int payloadTotalChars = numPayloadLines * OldFileConstants.LineSizeBytes;
                     int payloadTotalChars16bit = payloadTotalChars / 2;
                     string detailsCat2 = "";
                     ushort[] payloadByteArray16bit = new ushort[payloadByteArray.Length / 2];
@@ -277,7 +277,7 @@ namespace Event_File_Reader_7_2
                         char type2 = (char)((payloadByteArray16bit[i] & 0xff00) >> 8);
                         // Type 7 with 0xff is followed by one threshold byte per channel instead
                         // of a 32-bit value, so the index skips half the channel count in words.
-                        if ((type1 == 7) && (type2 == 0xff))  //Special case with an array of values at the end
+                        if ((type1 == 7) && (type2 == OldFileConstants.ChannelListIndicator))  //Special case with an array of values at the end
                         {
                             byte[] thresholdTemp = payloadByteArray.SubArray(2 * (i + 1), (int)NumberOfChannels);
                             int[] thresholdTemp2 = new int[thresholdTemp.Length];
@@ -288,7 +288,7 @@ namespace Event_File_Reader_7_2
                             detailsCat2 += GetParamDisplay(type1, type2, 0, "; ", thresholdTemp2);
                             i += (int)NumberOfChannels / 2;
                         }
-                        else if ((type1 != 255) && (type2 != 255))
+                        else if ((type1 != OldFileConstants.UnusedByte) && (type2 != OldFileConstants.UnusedByte))
                         {
                             uint payloadValue = BitConverter.ToUInt32(payloadByteArray, 2 * (i + 1));
                             detailsCat2 += GetParamDisplay(type1, type2, payloadValue, "; ");
@@ -334,7 +334,7 @@ namespace Event_File_Reader_7_2
 
                 case LogRecordFormats.GpsTimeRecord:
                     // The GPS time text sits at characters 4 to 13 of the payload string.
-                    return "GPS time = " + payload.Substring(4, 10);
+                    return "GPS time = " + payload.Substring(OldFileConstants.GpsStringTimePosition, OldFileConstants.GpsStringTimeLength);
 
                 case LogRecordFormats.StartupRecord:
                     string range;
@@ -379,7 +379,7 @@ namespace Event_File_Reader_7_2
 
                 string payload = "";    //Stores the payload for each record (varies)
                 int payloadNumLines = 0;
-                byte[] payloadBuffer = new byte[1000];
+                byte[] payloadBuffer = new byte[OldFileConstants.MaxPayloadBytes];
 
                 // Bytes 0-3 of the header line are the timestamp, bytes 4-5 the 16-bit parameters,
                 // and byte 6 the record type.
@@ -392,25 +392,25 @@ namespace Event_File_Reader_7_2
                 ulong payloadPesudo64;
                 do  //Each successive 8-byte payloadByteArray
                 {
-                    payloadByteArray = br.ReadBytes(8);  //Read the next line and store it in the designated header buffer for next iteration
+                    payloadByteArray = br.ReadBytes(OldFileConstants.LineSizeBytes);  //Read the next line and store it in the designated header buffer for next iteration
                     payloadPesudo64 = BitConverter.ToUInt64(payloadByteArray, 0);
                     // Records are fixed 8-byte lines; a line whose last byte is 0x1d, or a line of
                     // all zeros, ends the payload of the current record and is kept as the header
                     // of the next record, so it is never appended to this payload.
                     char[] lineChars = Encoding.ASCII.GetString(payloadByteArray).ToCharArray();
-                    if ((payloadByteArray[7] == 0x1d) || (payloadPesudo64 == 0)) break; //Termination line 0x1d
+                    if ((payloadByteArray[7] == OldFileConstants.EventSeparatorByte) || (payloadPesudo64 == 0)) break; //Termination line 0x1d
                     // The payload buffer starts at 1000 bytes and doubles when the next 8-byte
                     // line would overflow it, so long text and parameter records never write past
                     // the end.
-                    if ((payloadNumLines * 8) + payloadByteArray.Length > payloadBuffer.Length)
+                    if ((payloadNumLines * OldFileConstants.LineSizeBytes) + payloadByteArray.Length > payloadBuffer.Length)
                     {
                         Array.Resize(ref payloadBuffer, payloadBuffer.Length * 2);
                     }
-                    Buffer.BlockCopy(payloadByteArray, 0, payloadBuffer, payloadNumLines * 8, payloadByteArray.Length);
+                    Buffer.BlockCopy(payloadByteArray, 0, payloadBuffer, payloadNumLines * OldFileConstants.LineSizeBytes, payloadByteArray.Length);
                     payload += new String(lineChars); //Convert the bytes to Char(s) then add the string of characters to the string buffer for payloadByteArray
                     payloadNumLines++;
                     lineIndex++;    //Keep track of total lines read (important when resuming a new file session)
-                } while (payloadByteArray[7] != 0x1d);                   //Termination line, marks the end of the data for this specific record - aka an "entry" - NOTE: The payloadByteArray length for each line is fixed, one line = 8 bytes on these older files
+                } while (payloadByteArray[7] != OldFileConstants.EventSeparatorByte);                   //Termination line, marks the end of the data for this specific record - aka an "entry" - NOTE: The payloadByteArray length for each line is fixed, one line = 8 bytes on these older files
                 // The terminating line read above becomes the header decoded on the next call, so
                 // each call consumes exactly one record and leaves the stream positioned after its
                 // terminator.
@@ -433,7 +433,7 @@ namespace Event_File_Reader_7_2
                 {
                     if ((typeEnum == LogRecordFormats.PulseIRecord) || (typeEnum == LogRecordFormats.PulseORecord) || (typeEnum == LogRecordFormats.IrigRecord) || (typeEnum == LogRecordFormats.GpsOnePpsRecord) || (typeEnum == LogRecordFormats.GpsTimeRecord) || (typeEnum == LogRecordFormats.DinStatusRecord))
                     {
-                        if (headerBufferValue32 == 0xffffffff)
+                        if (headerBufferValue32 == OldFileConstants.FineTimingMarker)
                         {
                             thisRecordInfo.TimeSource = "Transceiver";  //However, if they're using one and it hasn't connected yet on startup (or unpaired temporarily), the timestamp will be 0xffffffff, so account for that here
                         }
@@ -444,9 +444,9 @@ namespace Event_File_Reader_7_2
                                 uint pulseTime = (uint)headerBufferValue32;
                                 // Timestamps at or above one day (1382400000 sixteenths of a ms)
                                 // are brought back into the day, so 1400000000 becomes 17600000.
-                                while (pulseTime >= 1382400000)
+                                while (pulseTime >= OldFileConstants.Ms16PerDay)
                                 {
-                                    pulseTime -= 1382400000;
+                                    pulseTime -= OldFileConstants.Ms16PerDay;
                                 }
 
                                 thisRecordInfo.TimeMsFromMidnight = pulseTime;
@@ -464,7 +464,7 @@ namespace Event_File_Reader_7_2
                         {
                             thisRecordInfo.TimeSource = "None";
                         }
-                        else if (headerBufferValue32 == 0xffffffff)
+                        else if (headerBufferValue32 == OldFileConstants.FineTimingMarker)
                         {
                             thisRecordInfo.TimeSource = "Logger";
                         }
@@ -477,15 +477,15 @@ namespace Event_File_Reader_7_2
                     // A timestamp of 0xffffffff means no clock was available, so the time is taken
                     // from the first 64 bits of the payload instead and no display timestamp is
                     // produced.
-                    if (headerBufferValue32 == 0xffffffff)  //If the timestamp is the 0xffffffff flag, take the time from the payload instead
+                    if (headerBufferValue32 == OldFileConstants.FineTimingMarker)  //If the timestamp is the 0xffffffff flag, take the time from the payload instead
                     {
                         // The payload count is divided by 600000 and then reduced modulo 86400000
                         // so the result stays within one day's worth of milliseconds; for example
                         // 90000000 becomes 3600000.
                         headerBufferValue32 = BitConverter.ToInt64(payloadBuffer, 0) / 600000d;   //Convert to 1.67ms/DSP count
-                        while (headerBufferValue32 >= 86400000)
+                        while (headerBufferValue32 >= OldFileConstants.MsPerDay)
                         {
-                            headerBufferValue32 -= 86400000;
+                            headerBufferValue32 -= OldFileConstants.MsPerDay;
                         }
                         thisRecordInfo.TimeStamp = "";
                         thisRecordInfo.TimeMsFromMidnight = headerBufferValue32;
@@ -493,9 +493,9 @@ namespace Event_File_Reader_7_2
                     else
                     {
                         uint loggerTime = (uint)headerBufferValue32;
-                        while (loggerTime >= 1382400000)
+                        while (loggerTime >= OldFileConstants.Ms16PerDay)
                         {
-                            loggerTime -= 1382400000;
+                            loggerTime -= OldFileConstants.Ms16PerDay;
                         }
                         thisRecordInfo.TimeStamp = DateTimeConversion.ConvertTime(loggerTime, true);
                         // The logger clock counts in sixteenths of a millisecond, so 16000 ticks
