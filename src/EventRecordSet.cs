@@ -395,8 +395,6 @@ namespace Event_File_Reader_7_2 {
 		}
 
 		ErrorCodeClass ParseNewFileFormat(List<string> fileList, ErrorCodeClass errorCodeClass, CancellationToken token, IProgress<int> progress = null, ProgressForm progressForm = null) {
-#pragma warning disable CS0219 // Variable is assigned but its value is never used
-
 			// Records from every file are gathered here and copied to EventRecords only after all
 			// files finish, so a cancel or exception leaves EventRecords as before.
 			List<EventRecord> tempERs = new List<EventRecord>(100_000);     // make temporary list that might be modified
@@ -404,7 +402,6 @@ namespace Event_File_Reader_7_2 {
 
 			// byte array holding the marker value of an event block header
 			byte[] blockHeaderMarker = BitConverter.GetBytes(NewFileConstants.ConstId);
-#pragma warning restore CS0219 // Variable is assigned but its value is never used
 
 			// eventRecord needs to reset for each file
 			int eventNumber = 0;
@@ -419,8 +416,6 @@ namespace Event_File_Reader_7_2 {
 
 			for (int fileIndex = 0; fileIndex < fileList.Count; fileIndex++) {
 				string fileName = fileList[fileIndex];
-
-#pragma warning disable CS0162   // unreachable code
 
 				// Parse the block header so we can extract the number of events from (BlockType'5' == event list) 
 				// and the record size and size to next event record
@@ -469,7 +464,6 @@ namespace Event_File_Reader_7_2 {
 				} finally {
 					fileStream?.Dispose();
 				}
-#pragma warning restore CS0162   // unreachable code
 				// Get the indices of the indvidual events within the bytes list eventBytes
 				List<int> allIndices = ((NewFileParser)FileParser).GetEventIndices();
 

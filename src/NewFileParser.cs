@@ -156,7 +156,8 @@ namespace Event_File_Reader_7_2
             LogRecordFormats logRecordFormat = (LogRecordFormats)type;
             
             // The raw stamp is scaled by 16/600000, so a raw value of 37,500 gives 1.0; the result
-            // is stored divided by 16 again on line 191, so the two fields are in different units.
+            // is stored divided by 16 again in TimeMsFromMidnight, so the two fields are in
+            // different units.
             double timeStampMsFromMidnight = ((double)(BitConverter.ToUInt64(eventRecordBytes, NewFileConstants.EventFile.EventHeader.TimeStampOffset) * NewFileConstants.EventFile.EventHeader.TimeStampFactor) / 600000);
             // The cast to uint truncates any fractional part before the time is formatted.
             string parsedTime = DateTimeConversion.ConvertTime((uint)timeStampMsFromMidnight, true);
@@ -212,7 +213,7 @@ namespace Event_File_Reader_7_2
             }
 
             eventRecord.TimeStamp = parsedTime;
-            // This value is the line 141 result divided by 16 once more, so it does not match the
+            // This value is timeStampMsFromMidnight divided by 16 once more, so it does not match the
             // value used for the formatted time stamp.
             eventRecord.TimeMsFromMidnight = timeStampMsFromMidnight / NewFileConstants.EventFile.EventHeader.TimeStampFactor;
             eventRecord.EventTypeLogRecord = logRecordFormat;
@@ -262,7 +263,8 @@ namespace Event_File_Reader_7_2
         {
 
             // The partition area is read as a table of 32-bit words in groups of three: type,
-            // offset and size. The 84 bytes from line 90 give 21 words, which is seven entries.
+            // offset and size. The 84 bytes that ParseBlockHeader passes give 21 words, which is
+            // seven entries.
             uint[] eventDataBlockData = new uint[partitionInformation.Length / 4];
             Buffer.BlockCopy(partitionInformation, 0, eventDataBlockData, 0, partitionInformation.Length);
 
