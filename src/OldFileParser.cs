@@ -136,14 +136,14 @@ namespace Event_File_Reader_7_2
                     uint electrode2 = (uint)(parameters & 0xf0);
                     // Phase width and period scale by StimPeriod and amplitudes by DacResolution,
                     // both per million; with StimPeriod 1000000 a raw 50 gives 50 us.
-                    decimal pulseWidth1 = ((decimal)StimPeriod / 1000000) * BitConverter.ToUInt16(payloadByteArray, 0);
-                    decimal pulseWidth2 = ((decimal)StimPeriod / 1000000) * BitConverter.ToUInt16(payloadByteArray, 2);
+                    decimal phaseWidth = ((decimal)StimPeriod / 1000000) * BitConverter.ToUInt16(payloadByteArray, 0);
+                    decimal pulsePeriod = ((decimal)StimPeriod / 1000000) * BitConverter.ToUInt16(payloadByteArray, 2);
                     decimal amplitude1 = ((decimal)DacResolution / 1000000) * BitConverter.ToUInt16(payloadByteArray, 4);
                     decimal amplitude2 = ((decimal)DacResolution / 1000000) * BitConverter.ToUInt16(payloadByteArray, 6);
                     // The high byte of the parameters is the pulse count; for 0x0512 it gives 5
                     // pulses, electrode1 2 and electrode2 0x10.
                     uint pulses = (uint)(parameters & 0xff00) >> 8;
-                    return "Stimulus:{Electrode1 = " + Convert.ToString(electrode1) + "; Electrode2 = " + Convert.ToString(electrode2) + "; Phase Width = " + Convert.ToString(pulseWidth1) + "us; Pulse Period = " + Convert.ToString(pulseWidth2) + "us; Amplitude1 = " + Convert.ToString(amplitude1) + "uA; Amplitude2 = " + Convert.ToString(amplitude2) + "uA; Pulse Count = " + Convert.ToString(pulses) + "}";
+                    return "Stimulus:{Electrode1 = " + Convert.ToString(electrode1) + "; Electrode2 = " + Convert.ToString(electrode2) + "; Phase Width = " + Convert.ToString(phaseWidth) + "us; Pulse Period = " + Convert.ToString(pulsePeriod) + "us; Amplitude1 = " + Convert.ToString(amplitude1) + "uA; Amplitude2 = " + Convert.ToString(amplitude2) + "uA; Pulse Count = " + Convert.ToString(pulses) + "}";
 
                 case LogRecordFormats.CommentRecord:
                     return payload;
